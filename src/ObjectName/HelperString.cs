@@ -1,0 +1,12 @@
+/*
+ * An empty class with only a parameterless constructor.
+ */
+namespace ObjectName
+{
+    public class HelperString
+    {
+        public HelperString()
+        {
+        }
+    }
+}
