@@ -359,7 +359,7 @@ public class DragAndDrop : MonoBehaviour
                 tempSimpleObject.underDropableObject = true;
                 _exerciseViewInstance.DropableItems[_targetDropableItemIndex] = tempSimpleObject;
 
-                if (tempSimpleObject.itemNode.Type == Constant.ExerciseNodeType.value)
+                if (tempSimpleObject.itemNode.Type == Constant.ExerciseNodeType.operand)
                 {
                     gameController.SendMessage("OnDroppedOnTheEgg");
                 }

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using ObjectName;
-using Sound;
 
 public class MainMenu : MonoBehaviour
 {

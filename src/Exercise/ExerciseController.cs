@@ -1,8 +1,8 @@
-using Exercise.Expression;
+using Expression;
 using GameControl;
 using Level;
 using ObjectName;
-using ObjectName.Constant;
+using static ObjectName.Constant;
 using System;
 using System.Collections.Generic;
 using Table;

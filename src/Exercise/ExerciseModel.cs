@@ -38,7 +38,7 @@ namespace Exercise{
 					_operandRangeType,
 					_minimumNumberOfExercises
 		*/
-		public void Configure(Level.LevelModel levelConfigParam, Level.LevelComplexity complexity = Level.LevelComplexity.EASY){
+		public void Configure(Level.LevelModel levelConfigParam, Level.LevelComplexity complexity = Level.LevelComplexity.easy){
 			_countOfOperations = levelConfigParam.countOfOperationsInExercise;
 			_operationRange = levelConfigParam.operationRange;
 			_operandRangeType = levelConfigParam.operandRangeType;
@@ -51,7 +51,7 @@ namespace Exercise{
 			} else {
 				_numberOfUnknowns = levelConfigParam.operandSelectCount + levelConfigParam.operationSelectCount;
 			}
-			// EASY is stored when no complexity is passed.
+			// easy is stored when no complexity is passed.
 			_levelComplexity = complexity;
 		}
 		#region Getters, Setters, and Accessons

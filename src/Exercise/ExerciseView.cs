@@ -337,7 +337,7 @@ namespace Exercise {
 
 			for (int i = 0; i < exersice.Count; ++i) {
 				
-				if (exersice[i].Type == ObjectName.Constant.ExerciseNodeType.var || exersice[i].Type == ObjectName.Constant.ExerciseNodeType.operation) {
+				if (exersice[i].Type == ObjectName.Constant.ExerciseNodeType.operand || exersice[i].Type == ObjectName.Constant.ExerciseNodeType.operation) {
 					GameObject obj = Instantiate(ExersiceObject,
 					                             new Vector3(((_maxExerciseCount - exersice.Count) * (ExersiceObject.transform.lossyScale.x + 0.25f)) + -10.82f + i * (ExersiceObject.transform.lossyScale.x + 0.25f), y, 0.0f),
 					                             Quaternion.identity) as GameObject;
@@ -357,7 +357,7 @@ namespace Exercise {
 						if (exersice[i].Type == ObjectName.Constant.ExerciseNodeType.operation) {
 							Material material = Resources.Load(ObjectName.ResourceName.unknownOperation, typeof(Material)) as Material;
 							meshRenderer.material = material;
-						} else if (exersice[i].Type == ObjectName.Constant.ExerciseNodeType.var) {
+						} else if (exersice[i].Type == ObjectName.Constant.ExerciseNodeType.operand) {
 							Material material = Resources.Load(ObjectName.ResourceName.unknownOperand, typeof(Material)) as Material;
 							meshRenderer.material = material;
 						}
@@ -375,7 +375,7 @@ namespace Exercise {
 							Material material = Resources.Load(ObjectName.ResourceName.birdSpearMaterials[resourceIndex], typeof(Material)) as Material;
 							meshRenderer.material = material;
 							AdjustOperationFont(obj, textToDisplay.text);
-						} else if (exersice[i].Type == ObjectName.Constant.ExerciseNodeType.var) {
+						} else if (exersice[i].Type == ObjectName.Constant.ExerciseNodeType.operand) {
 							Material material = Resources.Load(ObjectName.ResourceName.birdMaterials[resourceIndex], typeof(Material)) as Material;
 							meshRenderer.material = material;
 						}
@@ -714,7 +714,7 @@ namespace Exercise {
 
 		private void ChangeEggMaterial (string material) {
 			
-			if (_lastDroppetItem.itemNode.Type == ObjectName.Constant.ExerciseNodeType.var) {
+			if (_lastDroppetItem.itemNode.Type == ObjectName.Constant.ExerciseNodeType.operand) {
 				MeshRenderer meshRenderer = _lastDroppetItem.item.GetComponent<MeshRenderer>();
 				Material mat = Resources.Load(material, typeof(Material)) as Material;
 				meshRenderer.material = mat;

@@ -5,8 +5,7 @@
  * through the static comparer, which orders nodes from largest to smallest.
  */
 using System;
-using ObjectName.Constant;
-using ObjectName.String;
+using static ObjectName.Constant;
 using Table;
 using UnityEngine;
 

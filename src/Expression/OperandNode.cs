@@ -41,7 +41,7 @@ namespace Expression {
 		}
 
 		public override void Generate() {
-			if (Constant.RangeType.rangeType110 == this.rangeTpye) {
+			if (Constant.RangeType.rangeType1to9 == this.rangeTpye) {
 				if(_levelComplexity == Level.LevelComplexity.entertainment)
 				{
 					nodeValue = UnityEngine.Random.Range (2, 10);

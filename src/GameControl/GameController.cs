@@ -1,5 +1,4 @@
 using Audio;
-using Constant;
 using Exercise;
 using Interfaces;
 using Level;

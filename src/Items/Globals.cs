@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using Items.ObjectFactory;
+using ObjectFactory;
 
 namespace Items {
     public class Globals {

@@ -3,7 +3,6 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using ObjectName;
 using Profile;
-using Sound;
 
 namespace Menu
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.Advertisements;
 using UnityEngine.UI;
-using UnityEngine.EventSystems;
 using Items;
 using GameControl;
 
@@ -22,23 +21,23 @@ namespace Menu
         {
             switch (buttonID)
             {
-                case (int)SettingButtons.Settings:
+                case (int)ButtonsID.settings:
                 {
                     MenuNavigator.GetInstance().SwitchToMenu(MenuNavigator.MenuTypes.settingsMenuPopup);
                     break;
                 }
-                case (int)SettingButtons.Pause:
+                case (int)ButtonsID.pause:
                 {
                     MenuNavigator.GetInstance().SwitchToMenu(MenuNavigator.MenuTypes.pauseMenu);
                     break;
                 }
-                case (int)SettingButtons.Finish:
+                case (int)ButtonsID.finish:
                 {
                     GameObject gameView = GameObject.Find(ObjectName.ObjectName.gameView);
                     gameView.SendMessage("OnGameOver");
                     break;
                 }
-                case (int)SettingButtons.Hint:
+                case (int)ButtonsID.hint:
                 {
                     GameController.GetInstance().prompterManager.RequestHint();
                     GameController.GetInstance().prompterManager.OnActivity();

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using ObjectName;
 using Items;
-using ObjectName.Constant;
+using static ObjectName.Constant;
 using Exercise;
 using Interfaces;
 using Expression;
