@@ -80,11 +80,10 @@ namespace UnityEngine
         // Loads a scene at once, as the engine loads a game's first scene.
         public static void LoadScene(string name)
         {
-            foreach (GameObject obj in _sceneObjects)
+            foreach (GameObject obj in _sceneObjects.ToList())
             {
                 DestroyNow(obj);
             }
-            _sceneObjects.Clear();
             _building = true;
             try
             {
@@ -351,7 +350,11 @@ namespace UnityEngine
         private static void DestroyNow(Object obj)
         {
             GameObject gameObject = obj as GameObject;
-            if (gameObject == null)
+            if (obj.destroyed)
+            {
+                return;
+            }
+            if (ReferenceEquals(gameObject, null))
             {
                 Component component = (Component)obj;
                 component.destroyed = true;

@@ -113,7 +113,7 @@ namespace UnityEngine
 
         public bool activeInHierarchy
         {
-            get { return _activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
+            get { return _activeSelf && (ReferenceEquals(transform.parent, null) || transform.parent.gameObject.activeInHierarchy); }
         }
 
         [Obsolete("use SetActive and activeSelf")]
@@ -326,13 +326,13 @@ namespace UnityEngine
         // position and scale.
         public Vector3 position
         {
-            get { return _parent == null ? _localPosition : _parent.position + Vector3.Scale(_parent.lossyScale, _localPosition); }
-            set { _localPosition = _parent == null ? value : Vector3.Unscale(value - _parent.position, _parent.lossyScale); }
+            get { return ReferenceEquals(_parent, null) ? _localPosition : _parent.position + Vector3.Scale(_parent.lossyScale, _localPosition); }
+            set { _localPosition = ReferenceEquals(_parent, null) ? value : Vector3.Unscale(value - _parent.position, _parent.lossyScale); }
         }
 
         public Vector3 lossyScale
         {
-            get { return _parent == null ? _localScale : Vector3.Scale(_parent.lossyScale, _localScale); }
+            get { return ReferenceEquals(_parent, null) ? _localScale : Vector3.Scale(_parent.lossyScale, _localScale); }
         }
 
         // Read back between 0 and 360, as Unity does.
