@@ -55,9 +55,11 @@ namespace Example
             return Find(path) ?? throw new ArgumentException("nothing active at " + path);
         }
 
+        // The click's frame, and the next one, where a scene that the click loads starts.
         public static void Click(string path)
         {
             Get(path).GetComponent<Button>().onClick.Invoke();
+            Engine.Step();
             Engine.Step();
         }
 
@@ -73,13 +75,15 @@ namespace Example
             Get(path.Split('/')[0]).SendMessage(message, Get(path).GetComponentInChildren<Text>());
         }
 
-        // The mouse goes down on FROM, moves over frames to TO, and goes up.
+        // The mouse goes down on FROM, moves over frames to TO, and goes up; TO may be a hidden
+        // place, such as an entertainment level's empty slot.
         public static void Drag(string from, string to)
         {
             Camera camera = Camera.main;
             GameObject item = Get(from);
             Vector3 start = camera.WorldToScreenPoint(item.transform.position);
-            Vector3 end = camera.WorldToScreenPoint(Get(to).transform.position);
+            GameObject target = Find(to) ?? Engine.SceneObjects.FirstOrDefault(o => o.name == to) ?? Get(to);
+            Vector3 end = camera.WorldToScreenPoint(target.transform.position);
             Engine.SetMousePosition(start);
             Engine.PressMouse(item);
             Engine.Step();

@@ -51,7 +51,7 @@ namespace Menu
                 return;
             }
 
-            Color notPlayedTextColor = new Color(30f, 63f, 76f);
+            Color notPlayedTextColor = new Color(30f / 255, 63f / 255, 76f / 255);
             RectTransform scrollPanelRectransform = _scrollPanel.GetComponent<RectTransform>();
 
             if(_numberOfLevels % 2 != 0)

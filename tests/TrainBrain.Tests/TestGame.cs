@@ -24,7 +24,7 @@ namespace TrainBrain.Tests
 
         public static string DataPath { get; private set; }
 
-        public static void Launch(Action<string> writeProfile = null)
+        public static void Launch(Action<string> writeProfile = null, bool online = true)
         {
             DataPath = Path.Combine(Path.GetTempPath(), "TrainBrainTests", Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(DataPath);
@@ -39,6 +39,7 @@ namespace TrainBrain.Tests
             Engine.Reset();
             Log.Clear();
             Engine.Log = Log.Add;
+            Engine.Reachability = online ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
             Player.Launch();
         }
 
@@ -52,7 +53,7 @@ namespace TrainBrain.Tests
             get { return GameController.GetInstance(); }
         }
 
-        public static ExerciseModel Exercise
+        public static ExerciseModel CurrentExercise
         {
             get { return (ExerciseModel)Game.exerciseController.GetModel(); }
         }
@@ -63,7 +64,7 @@ namespace TrainBrain.Tests
             return obj.GetComponentInChildren<TextMesh>()?.text ?? obj.GetComponentInChildren<UnityEngine.UI.Text>().text;
         }
 
-        public static MenuNavigator.MenuTypes Menu
+        public static MenuNavigator.MenuTypes CurrentMenu
         {
             get { return MenuNavigator.GetInstance().CurrentMenuType; }
         }
@@ -86,11 +87,60 @@ namespace TrainBrain.Tests
         // Drags the birds that ExerciseModel's prompter pairs name onto their unknowns.
         public static void AnswerRight()
         {
-            foreach (PrompterPair pair in Exercise.PrompterPairs.ToList())
+            foreach (PrompterPair pair in CurrentExercise.PrompterPairs.ToList())
             {
                 Player.Drag("TableObject" + pair.SourceIndex, "ExerciseObject" + pair.DestinationIndex);
                 Player.Wait(1.5f);
             }
+        }
+
+        // The table's birds that a player can drag now.
+        public static List<GameObject> Birds()
+        {
+            return Engine.SceneObjects.Where(o => o.activeInHierarchy && o.name.StartsWith("TableObject") && o.GetComponent<DragAndDrop>() != null).ToList();
+        }
+
+        // A bird of the table that is not the right one for the first unknown.
+        public static string WrongBird()
+        {
+            PrompterPair pair = CurrentExercise.PrompterPairs[0];
+            GameObject right = GameObject.Find("TableObject" + pair.SourceIndex);
+            string rightValue = right.GetComponentInChildren<TextMesh>().text;
+            return Birds().First(b => b != right && b.GetComponent<MeshRenderer>().material.name.Contains("Spear") == right.GetComponent<MeshRenderer>().material.name.Contains("Spear")
+                && b.GetComponentInChildren<TextMesh>().text != rightValue).name;
+        }
+
+        public static void Play(string complexity, string levelButton)
+        {
+            Player.Click("MainMenu/levels");
+            Player.Click("LevelsComplexity/" + complexity);
+            Player.Click(levelButton);
+            WaitForExercise();
+        }
+
+        // Answers right until the report comes.
+        public static void PlayToReport()
+        {
+            for (int i = 0; i < 50 && CurrentMenu != MenuNavigator.MenuTypes.reportMenu; i++)
+            {
+                AnswerRight();
+                WaitForExercise();
+            }
+        }
+
+        public static Profile.Profile SavedProfile()
+        {
+            return Profile.Profile.Load(Path.Combine(DataPath, "Profile.xml"));
+        }
+
+        public static bool Played(string clip)
+        {
+            return Engine.Played.Contains(clip);
+        }
+
+        public static string Picture(string path)
+        {
+            return Player.Find(path).GetComponent<UnityEngine.UI.Image>().overrideSprite.name;
         }
     }
 }
