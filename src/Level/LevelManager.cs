@@ -162,6 +162,7 @@ namespace Level
 
 			
 
+			_levelConfigParam = new LevelModel();
 			_levelConfigParam.countOfOperationsInExercise = numberOfUnknowns;
 			_levelConfigParam.operandSelectCount = operandSelectCount_a;
 			_levelConfigParam.operationSelectCount = operationSelectCount_b;
