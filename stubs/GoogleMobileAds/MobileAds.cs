@@ -20,22 +20,11 @@ namespace GoogleMobileAds.Api
 
     public class AdSize
     {
-        public static readonly AdSize Banner = new AdSize(320, 50);
-
-        public AdSize(int width, int height)
-        {
-            Width = width;
-            Height = height;
-        }
-
-        public int Width { get; private set; }
-
-        public int Height { get; private set; }
+        public static readonly AdSize Banner = new AdSize();
     }
 
     public class AdFailedToLoadEventArgs : EventArgs
     {
-        public string Message { get; set; }
     }
 
     public class CustomNativeEventArgs : EventArgs
@@ -51,23 +40,11 @@ namespace GoogleMobileAds.Api
 
         public string AdUnitId { get; private set; }
 
-        public event EventHandler<EventArgs> OnAdLoaded;
-
-        public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
-
         protected bool Loaded { get; set; }
 
         public void LoadAd(AdRequest request)
         {
             Loaded = Application.internetReachability != NetworkReachability.NotReachable;
-            if (Loaded)
-            {
-                OnAdLoaded?.Invoke(this, EventArgs.Empty);
-            }
-            else
-            {
-                OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "Network Error" });
-            }
         }
     }
 

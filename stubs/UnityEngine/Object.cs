@@ -52,11 +52,6 @@ namespace UnityEngine
             return RuntimeHelpers.GetHashCode(this);
         }
 
-        public override string ToString()
-        {
-            return name;
-        }
-
         // Destroyed at the end of the frame.
         public static void Destroy(Object obj)
         {
@@ -79,10 +74,6 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool isPrefab;
         private bool _activeSelf = true;
-
-        public GameObject() : this("New Game Object")
-        {
-        }
 
         public GameObject(string name, params Type[] components)
         {
@@ -248,11 +239,6 @@ namespace UnityEngine
         }
     }
 
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class SerializeField : Attribute
-    {
-    }
-
     public class MonoBehaviour : Behaviour
     {
         internal bool awoken;
@@ -275,17 +261,14 @@ namespace UnityEngine
             repeats.Add(new Engine.Repeat { method = methodName, next = Time.time + time, rate = repeatRate });
         }
 
-        // Instantiate copies the serialized fields: public ones and those marked SerializeField.
+        // Instantiate copies the serialized fields, the public ones.
         internal override void CopyFrom(Component original, Func<object, object> map)
         {
             for (Type type = GetType(); type != typeof(MonoBehaviour); type = type.BaseType)
             {
-                foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
                 {
-                    if (field.IsPublic || field.IsDefined(typeof(SerializeField), false))
-                    {
-                        field.SetValue(this, map(field.GetValue(original)));
-                    }
+                    field.SetValue(this, map(field.GetValue(original)));
                 }
             }
         }
@@ -302,7 +285,6 @@ namespace UnityEngine
         public Transform parent
         {
             get { return _parent; }
-            set { SetParent(value); }
         }
 
         public int childCount
@@ -371,11 +353,6 @@ namespace UnityEngine
                 }
             }
             return found;
-        }
-
-        public void SetParent(Transform parent)
-        {
-            SetParent(parent, true);
         }
 
         public void SetParent(Transform parent, bool worldPositionStays)

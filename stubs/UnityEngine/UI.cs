@@ -9,21 +9,17 @@ namespace UnityEngine.Events
 
     public delegate void UnityAction<T0>(T0 arg0);
 
-    public class UnityEvent
+    // A listener's exception is logged and the others still run.
+    public class UnityEvent : UnityEvent<object>
     {
-        private readonly List<UnityAction> _calls = new List<UnityAction>();
-
         public void AddListener(UnityAction call)
         {
-            _calls.Add(call);
+            AddListener(arg0 => call());
         }
 
         public void Invoke()
         {
-            foreach (UnityAction call in _calls.ToArray())
-            {
-                call();
-            }
+            Invoke(null);
         }
     }
 
@@ -40,7 +36,14 @@ namespace UnityEngine.Events
         {
             foreach (UnityAction<T0> call in _calls.ToArray())
             {
-                call(arg0);
+                try
+                {
+                    call(arg0);
+                }
+                catch (Exception e)
+                {
+                    Debug.LogException(e);
+                }
             }
         }
     }
