@@ -115,21 +115,13 @@ namespace Example
             report.ReportLog = Prefab(log);
 
             GetHintMessageBoxMenu rewarded = Menu<GetHintMessageBoxMenu>(MenuName.getHintMessageBoxMenu);
-            MessageBox(rewarded, rewarded.OnButtonClick, GetHintMessageBoxMenu.ButtonsID.yesRewarded, GetHintMessageBoxMenu.ButtonsID.no);
+            Buttons(rewarded, rewarded.OnButtonClick, GetHintMessageBoxMenu.ButtonsID.yesRewarded, GetHintMessageBoxMenu.ButtonsID.no);
             GetHintMessageBoxMenu interstitial = Menu<GetHintMessageBoxMenu>(MenuName.getInterstitialMessageBoxMenu);
-            MessageBox(interstitial, interstitial.OnButtonClick, GetHintMessageBoxMenu.ButtonsID.yesInterstitial, GetHintMessageBoxMenu.ButtonsID.no);
+            Buttons(interstitial, interstitial.OnButtonClick, GetHintMessageBoxMenu.ButtonsID.yesInterstitial, GetHintMessageBoxMenu.ButtonsID.no);
             foreach (string name in new[] { MenuName.checkInternetMessageBoxMenu, MenuName.tryLaterMessageBoxMenu })
             {
                 CheckInternetMessageBoxMenu box = Menu<CheckInternetMessageBoxMenu>(name);
-                MessageBox(box, box.OnButtonClick, CheckInternetMessageBoxMenu.ButtonsID.ok);
-            }
-        }
-
-        private static void MessageBox<T>(MonoBehaviour menu, Action<int> onClick, params T[] ids)
-        {
-            foreach (T id in ids)
-            {
-                Button(id.ToString(), menu.transform, Convert.ToInt32(id), onClick);
+                Buttons(box, box.OnButtonClick, CheckInternetMessageBoxMenu.ButtonsID.ok);
             }
         }
 
@@ -142,10 +134,11 @@ namespace Example
             return menu;
         }
 
-        // A button for each member of the menu's ButtonsID, named after it, calling onClick(id).
-        private static void Buttons<T>(MonoBehaviour menu, Action<int> onClick) where T : struct, Enum
+        // A button for each of the ids, or each member of the menu's ButtonsID when none are given,
+        // named after it, calling onClick(id).
+        private static void Buttons<T>(MonoBehaviour menu, Action<int> onClick, params T[] ids) where T : struct, Enum
         {
-            foreach (T id in Enum.GetValues<T>())
+            foreach (T id in ids.Length == 0 ? Enum.GetValues<T>() : ids)
             {
                 Button(id.ToString(), menu.transform, Convert.ToInt32(id), onClick);
             }
