@@ -31,7 +31,7 @@ namespace Example
             Label(ObjectName.ObjectName.answer, new Vector3(7.18f, 4.32f, 0));
 
             new GameObject(Constant.directionalLight).AddComponent<Hand>();
-            new GameObject(Constant.handView).AddComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Images\\Hand");
+            new GameObject(Constant.handView).AddComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Images/Hand");
             GameObject plane = new GameObject("BackgroundPlane");
             plane.AddComponent<SpriteRenderer>();
             plane.AddComponent<PlaneView>().planes = Array.ConvertAll(ResourceName.backgroundPlanes, Resources.Load<Sprite>);

@@ -450,7 +450,7 @@ public class DragAndDrop : MonoBehaviour
 
     private bool IsMouseInSamePoint(Vector2 currentPoint)
     {
-        if( (Mathf.Abs(_mousePosition.x - currentPoint.x) < 0.01f) || 
+        if( (Mathf.Abs(_mousePosition.x - currentPoint.x) < 0.01f) && 
            ( Mathf.Abs(_mousePosition.y - currentPoint.y) < 0.01f) )
         {
             return true;
@@ -756,7 +756,7 @@ public class DragAndDrop : MonoBehaviour
 
 	private int GetDroppedObjectIndexByName(string name)
     {
-        int index = 0;
+        int index = -1;
         string currentName;
         for (int i = 0; i < Globals.GetInstance().DroppedItems.Count; i++)
         {

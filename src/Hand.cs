@@ -6,6 +6,7 @@ public class Hand : MonoBehaviour {
 	private bool _startAnimation;
 	private bool _hide = false;
 	GameObject _handInstance = null;
+	IEnumerator _animation;
 
 	public Hand() {
 		
@@ -36,11 +37,12 @@ public class Hand : MonoBehaviour {
 	
 	public void OnStartHandAnimation() {
 		_startAnimation = true;
-		StartCoroutine(Animate ());
+		_animation = Animate ();
+		StartCoroutine(_animation);
 	}
 	
 	public void OnStopHandAnimation() {
-		StopCoroutine (Animate ());
+		StopCoroutine (_animation);
 		_startAnimation = false;
 		if (null != _handInstance) {
 			_handInstance.SetActive(false);

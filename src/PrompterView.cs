@@ -208,6 +208,7 @@ public class PrompterView : MonoBehaviour
         }
 
         DroppedObject droppedObject = Globals.GetInstance().DroppedItems[_moveBackIndex];
+        _movingBackStartTime = Time.time;
 
         if(Level.LevelComplexity.entertainment != GameController.GetInstance().levelManager.GetCurrentLevelComplexity()
             && _exerciseViewInstance.ExerciseList.Count > 0)

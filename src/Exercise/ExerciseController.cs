@@ -284,7 +284,7 @@ namespace Exercise
                 }
             }
 
-            _valueList = _model.OperationRange.GetValueList();
+            _valueList = new List<int>(_model.OperationRange.GetValueList());
             int freeOperationCount = 0;
 
             for (int i = 0; i < _operations.Count; i++)
@@ -314,6 +314,7 @@ namespace Exercise
 
                         if (_operations[i].Value == 1) _isMinusOperationPresent = true;
                         if (_operations[i].Value == 3) _isDivideOperationPresent = true;
+                        if (_operations[i].Value == 2) _isMultipyOperationPresent = true;
                     }
                 }
             }
@@ -519,7 +520,7 @@ namespace Exercise
                     _expression.Add(_operands[i]);
                     _expression.Add(_operations[i]);
                 }
-                _expression.Add(_operands[_operationCount]);
+                _expression.Add(_operands[_operands.Count - 1]);
                 for (int i = 0; i < _expression.Count; i++)
                 {
                     _model.ExerciseNodes.Add(new ExerciseNode(_expression[i].GetString(), _expression[i].Type, false, false, false, false));
@@ -700,7 +701,9 @@ namespace Exercise
             }
             else
             {
-                _minusOperationChange = true;
+                if ((result & 1) == 1) _minusOperationChange = true;
+                if ((result & 2) == 2) _divideOperationChange = true;
+                if ((result & 4) == 4) _multipOperationChange = true;
                 _needChangeTable = true;
             }
         }

@@ -211,6 +211,9 @@ namespace Exercise {
 			}
 
 			if (GameController.GetInstance().levelManager.GetCurrentLevelComplexity() == LevelComplexity.entertainment) {
+				for (int i=0; i < _exerciseList.Count; ++i) {
+					Destroy(_exerciseList[i].item.gameObject);
+				}
 				_exerciseList.RemoveAll(PredicateAll);
 			}
 			
@@ -274,7 +277,7 @@ namespace Exercise {
 			}
 			
 			if (_exerciseList.Count > 0) {
-				_journeyRightnswer = Vector3.Distance(_exerciseList[1].item.transform.position, new Vector3(_exerciseList[1].item.transform.position.x, 8.0f, _exerciseList[1].item.transform.position.z));
+				_journeyRightnswer = Vector3.Distance(_exerciseList[0].item.transform.position, new Vector3(_exerciseList[0].item.transform.position.x, 8.0f, _exerciseList[0].item.transform.position.z));
 			}
 			
 			GameObject equalsignObject = GameObject.Find(ObjectName.ObjectName.equalSign);
@@ -303,7 +306,7 @@ namespace Exercise {
 			}
 			
 			if (_exerciseList.Count > 0) {
-				_journeyWrongAnswer = Vector3.Distance(_exerciseList[1].item.transform.position, new Vector3(_exerciseList[1].item.transform.position.x, -8.0f, _exerciseList[1].item.transform.position.z));
+				_journeyWrongAnswer = Vector3.Distance(_exerciseList[0].item.transform.position, new Vector3(_exerciseList[0].item.transform.position.x, -8.0f, _exerciseList[0].item.transform.position.z));
 			}			
 					
 			GameObject equalSignObject = GameObject.Find(ObjectName.ObjectName.equalSign);
@@ -706,7 +709,7 @@ namespace Exercise {
 
 			Globals.GetInstance().DragAndDropSuspended = false;
 
-			lastInterval = Time.realtimeSinceStartup;
+			lastInterval = Time.realtimeSinceStartup + updateInterval;
 			_startTimer = true;
 
 			_gameView.SendMessage( "OnExerciseAnimationFinished" );

@@ -117,7 +117,7 @@ namespace Level
 			normalLevels [14] = new LevelModel (2, 1, 1, operandRange1to9, operationRangePlusMinus, 2);
 			normalLevels [15] = new LevelModel (3, 0, 2, operandRange1to9, operationRangePlusMinus, 2);
 			normalLevels [16] = new LevelModel (3, 2, 0, operandRange1to9, operationRangePlusMinus, 2);
-			normalLevels [17] = new LevelModel (3, 1, 1, operandRange1to9, operationRangePlusMinus);
+			normalLevels [17] = new LevelModel (3, 1, 1, operandRange1to9, operationRangePlusMinus, 2);
 
 			//normal 4 -------------------- level 1
 			normalLevels [18] = new LevelModel (2, 0, 2, operandRange1to9, operationRangeMultDivide);

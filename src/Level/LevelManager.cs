@@ -88,7 +88,7 @@ namespace Level
 				_exerciseModel.Configure(_levelConfigParam, complexity);
 				_tableModel.Configure(_levelConfigParam, complexity);
 			}
-			return true;
+			return result;
 		}
 
 		//получение текущего уровня

@@ -30,7 +30,7 @@ namespace Report
             record.answer = GameController.GetInstance().exerciseController.AnswerString;
             record.result = true;
             recordList.Add(record);
-            if(recordList.Count >= maximumLogsCount)
+            if(recordList.Count > maximumLogsCount)
             {
                 recordList.RemoveAt(0);
             }
@@ -45,7 +45,7 @@ namespace Report
             record.answer = GameController.GetInstance().exerciseController.AnswerString;
             record.result = false;
             recordList.Add(record);
-            if(recordList.Count >= maximumLogsCount)
+            if(recordList.Count > maximumLogsCount)
             {
                 recordList.RemoveAt(0);
             }

@@ -229,7 +229,7 @@ namespace Table
         {
             int tmpCount = 0;
             _model.RegeneratedIndexList.Clear();
-            for (int row = 0; row < 4; row++)
+            for (int row = 0; row < 4 && tmpCount < generateCount; row++)
             {
                 for (int column = 0; column < 10; column++)
                 {
@@ -298,10 +298,8 @@ namespace Table
             }
 
             _select = new SelectAlgorithm(_tableNodes, operandSelectCount, operationSelectCount, selectOperationMode);
-            if (_select.Perform(selectedTableRangeType))
-            {
-                _selectedNodes = _select.SelectedNodes;
-            }
+            _select.Perform(selectedTableRangeType);
+            _selectedNodes = _select.SelectedNodes;
             _generatedExerciseCount++;
             gameView.SendMessage("OnSelected");
         }
@@ -309,6 +307,8 @@ namespace Table
         {
             _selectedNodes.Clear();
             _selectedNodeCount = 0;
+            divideOperationIndex = new RandomArray(new Table.Range(0, 39), 40);
+            divideOperationIndex.Generate();
 
             int operandSelectCount = _model.OperandSelectCount;
             int operationSelectCount = _model.OperationSelectCount;
@@ -399,7 +399,12 @@ namespace Table
         {
             ExpressionNode expressionNode;
             Index index = new Index(rowIndex, columnIndex);
-            expressionNode = new OperandNode(_tableNodes.Matrix[rowIndex][columnIndex]);
+            if (_selectedNodes.Exists(node => node.Index.GetIndex() == index.GetIndex()))
+            {
+                return;
+            }
+            expressionNode = _tableNodes.Matrix[rowIndex][columnIndex].Type == ExerciseNodeType.operand ?
+                (ExpressionNode)new OperandNode(_tableNodes.Matrix[rowIndex][columnIndex]) : new OperationNode(_tableNodes.Matrix[rowIndex][columnIndex]);
             _selectedNodes.Add(new SelectNode(expressionNode, index));
             _selectedNodeCount++;
         }

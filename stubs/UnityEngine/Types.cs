@@ -415,8 +415,13 @@ namespace UnityEngine
     {
         private static readonly Dictionary<string, Object> _loaded = new Dictionary<string, Object>();
 
+        // Paths are separated by '/'; one with a backslash finds nothing, as on a device.
         public static Object Load(string path, Type type)
         {
+            if (path.Contains("\\"))
+            {
+                return null;
+            }
             string key = type.FullName + ":" + path;
             if (!_loaded.TryGetValue(key, out Object asset))
             {

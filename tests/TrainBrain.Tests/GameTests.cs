@@ -23,7 +23,7 @@ namespace TrainBrain.Tests
             Assert.Equal((int)LevelComplexity.easy, Game.profileManager.GetCurrentLevelComplexity());
             Assert.Equal(1, Game.levelManager.GetCurrentLevel());
             Assert.Equal(3, Game.prompterManager.GetNumberOfHints());
-            Assert.True(Played("music: Audio\\Musics\\MenuMusic"));
+            Assert.True(Played("music: Audio/Musics/MenuMusic"));
         }
 
         [Fact]
@@ -42,13 +42,14 @@ namespace TrainBrain.Tests
             Player.Click("MainMenu/play");
             Assert.Equal("Level-1", Text("ToolBarMenu/cloud/cloudText"));
             Assert.Equal("3", Text("ToolBarMenu/hint"));
-            Assert.Equal("Menu\\Levels\\LevelsStarsGray", Picture("ToolBarMenu/cloud/stars"));
+            Assert.Equal("Menu/Levels/LevelsStarsGray", Picture("ToolBarMenu/cloud/stars"));
             Assert.Null(Player.Find("ToolBarMenu/finish"));
             Assert.Equal(40, Birds().Count);
+            Assert.All(Birds(), b => Assert.StartsWith("Materials/", b.GetComponent<MeshRenderer>().material.name));
             WaitForExercise();
             Assert.Contains(Engine.SceneObjects, o => o.activeInHierarchy && o.name.StartsWith("ExerciseObject")
-                && o.GetComponent<MeshRenderer>().material.name == "Materials\\Spear\\UnknownOperation");
-            Assert.True(Played("music: Audio\\Musics\\Background"));
+                && o.GetComponent<MeshRenderer>().material.name == "Materials/Spear/UnknownOperation");
+            Assert.True(Played("music: Audio/Musics/Background"));
         }
 
         [Fact]
@@ -78,7 +79,7 @@ namespace TrainBrain.Tests
             Assert.Equal("≠", Text("EqualSign"));
             Assert.Equal(Color.red, Player.Find("Answer").GetComponentInChildren<TextMesh>().color);
             Assert.Equal(1, Game.reportController.GetCountOfWrongAnswers());
-            Assert.True(Played("sound: Audio\\Sounds\\NegativeEmotion"));
+            Assert.True(Played("sound: Audio/Sounds/NegativeEmotion"));
         }
 
         [Fact]
@@ -109,6 +110,8 @@ namespace TrainBrain.Tests
             }
             Assert.Equal(1, Game.reportController.GetCountOfRightAnswers());
             Assert.Equal(Color.green, Player.Find("EqualSign").GetComponentInChildren<TextMesh>().color);
+            WaitForExercise();
+            Assert.Equal(CurrentExercise.ExerciseNodes.Count - 2, Engine.SceneObjects.Count(o => o.name.StartsWith("ExerciseObject")));
         }
 
         [Fact]
@@ -126,7 +129,7 @@ namespace TrainBrain.Tests
             Assert.Equal("1", Text("ReportMenu/countOfRightAnswers"));
             Assert.Equal("0", Text("ReportMenu/countOfWrongAnswers"));
             Assert.Equal("1", Text("ReportMenu/totalExpressions"));
-            Assert.Equal("Menu\\Levels\\LevelsStars5", Picture("ReportMenu/stars"));
+            Assert.Equal("Menu/Levels/LevelsStars5", Picture("ReportMenu/stars"));
             Assert.StartsWith("= ", Text("ReportMenu/LogPanel/Log0/Answer1"));
             Assert.Equal("TRY AGAIN", Text("ReportMenu/nextLevel"));
         }
@@ -138,7 +141,7 @@ namespace TrainBrain.Tests
             Play("entertiment", "Button0");
             PlayToReport();
             Assert.Equal(MenuNavigator.MenuTypes.reportMenu, CurrentMenu);
-            Assert.Equal("Menu\\Levels\\LevelsStars5", Picture("ReportMenu/stars"));
+            Assert.Equal("Menu/Levels/LevelsStars5", Picture("ReportMenu/stars"));
             Assert.Equal(5, SavedProfile().numberOfStarsInEntertainmentLevels[0]);
             Assert.Equal(4, SavedProfile().numberOfHintsAvailable);
             Assert.Equal("NEXT LEVEL", Text("ReportMenu/nextLevel"));
@@ -157,7 +160,7 @@ namespace TrainBrain.Tests
             Player.Click("ReportMenu/nextLevel");
             Assert.Equal(MenuNavigator.MenuTypes.levelsMenu, CurrentMenu);
             Assert.Contains("[ads] interstitial shown", Log);
-            Assert.Equal("Menu\\Levels\\LevelsStars5", Picture("Button0/ImageStars"));
+            Assert.Equal("Menu/Levels/LevelsStars5", Picture("Button0/ImageStars"));
         }
 
         [Fact]
@@ -167,7 +170,7 @@ namespace TrainBrain.Tests
             Player.Click("MainMenu/survival");
             Player.Click("SurvivalMenu/buttonPlay");
             Player.Click("ToolBarMenu/finish");
-            Assert.Equal("Menu\\Levels\\LevelsStarsGray", Picture("ReportMenu/stars"));
+            Assert.Equal("Menu/Levels/LevelsStarsGray", Picture("ReportMenu/stars"));
             Player.Click("ReportMenu/nextLevel");
             Assert.Equal(MenuNavigator.MenuTypes.toolBarMenu, CurrentMenu);
             Assert.Equal(40, Birds().Count);
@@ -186,9 +189,9 @@ namespace TrainBrain.Tests
             Assert.Equal("1", Text("Button0"));
             Assert.Equal("2", Text("Button27"));
             Assert.Equal(new Color(30f / 255, 63f / 255, 76f / 255), Player.Find("Button0/Text").GetComponent<UnityEngine.UI.Text>().color);
-            Assert.Equal("Menu\\Levels\\LevelsBirdsPlusMinus", Picture("Button0/ImageBirds"));
-            Assert.Equal("Menu\\Levels\\LevelsBirdsMulDiv", Picture("Button9/ImageBirds"));
-            Assert.Equal("Menu\\Levels\\LevelsStarsGray", Picture("Button0/ImageStars"));
+            Assert.Equal("Menu/Levels/LevelsBirdsPlusMinus", Picture("Button0/ImageBirds"));
+            Assert.Equal("Menu/Levels/LevelsBirdsMulDiv", Picture("Button9/ImageBirds"));
+            Assert.Equal("Menu/Levels/LevelsStarsGray", Picture("Button0/ImageStars"));
             Player.Click("Button1");
             Assert.Equal("Level-3", Text("ToolBarMenu/cloud/cloudText"));
             Assert.Equal(2, SavedProfile().currentLevelNumber);
@@ -200,14 +203,14 @@ namespace TrainBrain.Tests
         {
             Launch();
             Player.Click("MainMenu/survival");
-            Assert.Equal("Menu\\Survival\\1-9-selected", Picture("SurvivalMenu/button_1_9"));
-            Assert.Equal("Menu\\Survival\\10-90", Picture("SurvivalMenu/button_10_90"));
+            Assert.Equal("Menu/Survival/1-9-selected", Picture("SurvivalMenu/button_1_9"));
+            Assert.Equal("Menu/Survival/10-90", Picture("SurvivalMenu/button_10_90"));
             Player.Click("SurvivalMenu/button_10_90");
             Player.Click("SurvivalMenu/buttonMultiplication");
             Player.Click("SurvivalMenu/buttonThreeUnknowns");
-            Assert.Equal("Menu\\Survival\\10-90-selected", Picture("SurvivalMenu/button_10_90"));
-            Assert.Equal("Menu\\Survival\\OneSymbol-selected", Picture("SurvivalMenu/buttonMultiplication"));
-            Assert.Equal("Menu\\Survival\\1-99-selected", Picture("SurvivalMenu/buttonThreeUnknowns"));
+            Assert.Equal("Menu/Survival/10-90-selected", Picture("SurvivalMenu/button_10_90"));
+            Assert.Equal("Menu/Survival/OneSymbol-selected", Picture("SurvivalMenu/buttonMultiplication"));
+            Assert.Equal("Menu/Survival/1-99-selected", Picture("SurvivalMenu/buttonThreeUnknowns"));
             Player.Click("SurvivalMenu/buttonPlay");
             Assert.Equal(3, SavedProfile().selectedOperandRangeInSurvival);
             Assert.Equal(7, SavedProfile().selectedOperationRangeInSurvival);
@@ -246,15 +249,15 @@ namespace TrainBrain.Tests
         {
             Launch();
             Player.Click("MainMenu/settings");
-            Assert.Equal("Menu\\SettingsPopup\\SettingsMenuOnMusic", Picture("SettingsMenu/music/Handle"));
+            Assert.Equal("Menu/SettingsPopup/SettingsMenuOnMusic", Picture("SettingsMenu/music/Handle"));
             Player.Slider("SettingsMenu/music", 1);
-            Assert.Equal("Menu\\SettingsPopup\\SettingsMenuOffMusic", Picture("SettingsMenu/music/Handle"));
+            Assert.Equal("Menu/SettingsPopup/SettingsMenuOffMusic", Picture("SettingsMenu/music/Handle"));
             Assert.False(Game.audioController.GetMusicOnOff());
             Engine.Played.Clear();
             Player.Slider("SettingsMenu/music", 0);
-            Assert.True(Played("music: Audio\\Musics\\MenuMusic"));
+            Assert.True(Played("music: Audio/Musics/MenuMusic"));
             Player.Slider("SettingsMenu/sounds", 1);
-            Assert.Equal("Menu\\SettingsPopup\\SettingsMenuOffSound", Picture("SettingsMenu/sounds/Handle"));
+            Assert.Equal("Menu/SettingsPopup/SettingsMenuOffSound", Picture("SettingsMenu/sounds/Handle"));
             Player.Click("SettingsMenu/goBack");
             Assert.Equal(MenuNavigator.MenuTypes.mainMenu, CurrentMenu);
             Player.Click("MainMenu/play");
@@ -367,12 +370,12 @@ namespace TrainBrain.Tests
         public void BackgroundFollowsTheLevelNumber()
         {
             Launch();
-            Assert.Equal("Images\\BackgroundPlane", Player.Find("BackgroundPlane").GetComponent<SpriteRenderer>().sprite.name);
+            Assert.Equal("Images/BackgroundPlane", Player.Find("BackgroundPlane").GetComponent<SpriteRenderer>().sprite.name);
             Player.Click("MainMenu/levels");
             Player.Click("LevelsComplexity/easy");
             Player.Click("Button1");
             Player.Wait(0.1f);
-            Assert.Equal("Images\\BackgroundPlane_2", Player.Find("BackgroundPlane").GetComponent<SpriteRenderer>().sprite.name);
+            Assert.Equal("Images/BackgroundPlane_2", Player.Find("BackgroundPlane").GetComponent<SpriteRenderer>().sprite.name);
         }
 
         [Fact]
@@ -380,11 +383,11 @@ namespace TrainBrain.Tests
         {
             Launch();
             Play("easy", "Button27");
-            Assert.True(Played("sound: Audio\\Sounds\\ExerciseIsReady"));
+            Assert.True(Played("sound: Audio/Sounds/ExerciseIsReady"));
             AnswerRight();
-            Assert.True(Played("sound: Audio\\Sounds\\Drag"));
-            Assert.True(Played("sound: Audio\\Sounds\\DropOnTheEgg"));
-            Assert.True(Played("sound: Audio\\Sounds\\PositiveEmotion"));
+            Assert.True(Played("sound: Audio/Sounds/Drag"));
+            Assert.True(Played("sound: Audio/Sounds/DropOnTheEgg"));
+            Assert.True(Played("sound: Audio/Sounds/PositiveEmotion"));
         }
 
         [Fact]

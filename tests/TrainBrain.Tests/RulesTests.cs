@@ -125,6 +125,7 @@ namespace TrainBrain.Tests
                     Assert.True(right + 1 == Game.reportController.GetCountOfRightAnswers(), complexity + " level " + (level + 1) + ": " + Game.exerciseController.ExerciseString + "= " + Game.exerciseController.AnswerString);
                 }
             }
+            Assert.Equal(new[] { 0, 1 }, Game.levelManager.levelConnfiguration.operationRangePlusMinus.GetValueList());
         }
 
         [Fact]
