@@ -16,8 +16,6 @@ public class ReportMenu : MonoBehaviour
         nextLevel, tryAgain
     }
 
-    #region reference to child canvases
-    #endregion
     #region reference to child objects
     private bool _reportLoaded = false;
     public GameObject ReportLog;

@@ -12,9 +12,6 @@ namespace Exercise
 {
     public class ExerciseController : Interfaces.IController
     {
-        #region Constants
-        #endregion
-
         #region Private Members
 
         private List<SelectNode> _selectedNodes;
@@ -35,15 +32,6 @@ namespace Exercise
         private bool _multipOperationChange;
         private bool _divideOperationChange;
 
-        #endregion
-
-        #region Private Table
-        #endregion
-
-        #region Constructors
-        #endregion
-
-        #region Public Properties
         #endregion
 
         #region IController Members

@@ -6,15 +6,6 @@ namespace Menu
 {
     public class SettingsMenu : MonoBehaviour
     {
-        #region references to child canvases
-        #endregion
-        #region references to child objects
-
-        #endregion
-        #region private functions
-
-        #endregion
-
         #region public events
 
         public enum ButtonsID

@@ -9,10 +9,6 @@ namespace Menu
 {
     public class SurvivalMenu : MonoBehaviour
     {
-        #region private functions
-
-        #endregion
-
         #region public events
 
         public enum ButtonsID
