@@ -299,8 +299,8 @@ public class DragAndDrop : MonoBehaviour
 				}
 				
                 int length = item.name.Length;
-                int columns = "TableObject".Length;
-                string subName = item.name.Substring(columns, length - columns);
+                int prefixLength = "TableObject".Length;
+                string subName = item.name.Substring(prefixLength, length - prefixLength);
 
                 ExerciseNode tableNode;
                 int i = int.Parse(subName) / 10;
@@ -334,27 +334,27 @@ public class DragAndDrop : MonoBehaviour
     private void AddToDroppedObjects(GameObject item)
     {
         int length = item.name.Length;
-        int columns = "TableObject".Length;
+        int prefixLength = "TableObject".Length;
         _tableModel = (Table.TableModel)GameController.GetInstance().tableController.GetModel();
         _exerciseModel = (Exercise.ExerciseModel)GameController.GetInstance().exerciseController.GetModel();
         _unknownExerciseCount = _exerciseModel.NumberOfUnknowns;
-        if (length > columns)
+        if (length > prefixLength)
         {
-            DroppedObject item1 = new DroppedObject();
+            DroppedObject droppedObject = new DroppedObject();
 
-            string subName = item.name.Substring(columns, length - columns);
-            item1.iTableItem = int.Parse(subName) / 10;
-            item1.jTableItem = int.Parse(subName) % 10;
-            item1.value = _tableModel.TableNodes.Matrix[item1.iTableItem][item1.jTableItem].Value;
+            string subName = item.name.Substring(prefixLength, length - prefixLength);
+            droppedObject.iTableItem = int.Parse(subName) / 10;
+            droppedObject.jTableItem = int.Parse(subName) % 10;
+            droppedObject.value = _tableModel.TableNodes.Matrix[droppedObject.iTableItem][droppedObject.jTableItem].Value;
 
             length = _exerciseViewInstance.DropableItems[_targetDropableItemIndex].item.gameObject.name.Length;
-            columns = "ExerciseObject".Length;
-            if (length > columns)
+            prefixLength = "ExerciseObject".Length;
+            if (length > prefixLength)
             {
-                subName = _exerciseViewInstance.DropableItems[_targetDropableItemIndex].item.gameObject.name.Substring(columns, length - columns);
-                item1.iExersice = int.Parse(subName);
-                item1.name = "ExerciseObject" + subName;
-                Globals.GetInstance().DroppedItems.Add(item1);
+                subName = _exerciseViewInstance.DropableItems[_targetDropableItemIndex].item.gameObject.name.Substring(prefixLength, length - prefixLength);
+                droppedObject.iExersice = int.Parse(subName);
+                droppedObject.name = "ExerciseObject" + subName;
+                Globals.GetInstance().DroppedItems.Add(droppedObject);
                 SimpleObject tempSimpleObject = _exerciseViewInstance.DropableItems[_targetDropableItemIndex];
                 tempSimpleObject.underDropableObject = true;
                 _exerciseViewInstance.DropableItems[_targetDropableItemIndex] = tempSimpleObject;
@@ -372,8 +372,8 @@ public class DragAndDrop : MonoBehaviour
                 {
                     ExerciseNode node = _exerciseModel.ExerciseNodes[int.Parse(subName)];
                     node.IsShow = true;
-                    node.Type = _tableModel.TableNodes.Matrix[item1.iTableItem][item1.jTableItem].Type;
-                    node.Value = _tableModel.TableNodes.Matrix[item1.iTableItem][item1.jTableItem].Value;
+                    node.Type = _tableModel.TableNodes.Matrix[droppedObject.iTableItem][droppedObject.jTableItem].Type;
+                    node.Value = _tableModel.TableNodes.Matrix[droppedObject.iTableItem][droppedObject.jTableItem].Value;
                     _exerciseModel.ExerciseNodes[int.Parse(subName)] = node;
                     item.transform.position = _exerciseViewInstance.ExerciseInitialPositions[int.Parse(subName)];
 
@@ -398,19 +398,19 @@ public class DragAndDrop : MonoBehaviour
     private bool IsSameTypeItems(GameObject item, int index, bool checkOnly)
     {
         int length = item.name.Length;
-        int columns = "TableObject".Length;
+        int prefixLength = "TableObject".Length;
         int i, j;
-        int lengtTable, columnsTable;
+        int exerciseNameLength, exercisePrefixLength;
 
-        string subName = item.name.Substring(columns, length - columns);
+        string subName = item.name.Substring(prefixLength, length - prefixLength);
         i = int.Parse(subName) / 10;
         j = int.Parse(subName) % 10;
 
-        lengtTable = _exerciseViewInstance.DropableItems[index].item.gameObject.name.Length;
-        columnsTable = "ExerciseObject".Length;
-        if (lengtTable > columnsTable)
+        exerciseNameLength = _exerciseViewInstance.DropableItems[index].item.gameObject.name.Length;
+        exercisePrefixLength = "ExerciseObject".Length;
+        if (exerciseNameLength > exercisePrefixLength)
         {
-            subName = _exerciseViewInstance.DropableItems[index].item.gameObject.name.Substring(columnsTable, lengtTable - columnsTable);
+            subName = _exerciseViewInstance.DropableItems[index].item.gameObject.name.Substring(exercisePrefixLength, exerciseNameLength - exercisePrefixLength);
             int k = int.Parse(subName);
 
             if (checkOnly && GameController.GetInstance().levelManager.GetCurrentLevelComplexity() != Level.LevelComplexity.entertainment)

@@ -36,10 +36,10 @@ public class PrompterView : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
-		GameObject exerciseController = GameObject.Find("ExersiceObject");
-		if(null != exerciseController)
+		GameObject exerciseObject = GameObject.Find("ExersiceObject");
+		if(null != exerciseObject)
 		{
-		    _dragandDropInstance = exerciseController.GetComponent<DragAndDrop>();
+		    _dragandDropInstance = exerciseObject.GetComponent<DragAndDrop>();
 		}
 
 		_exerciseModel = (ExerciseModel)GameController.GetInstance().exerciseController.GetModel();

@@ -98,21 +98,21 @@ namespace Exercise
         {
 
         }
-        public void OnAnswerApplied(bool _bCheckOnly)
+        public void OnAnswerApplied(bool checkOnly)
         {
-            bool bIsRight = CheckExercise();
+            bool isRight = CheckExercise();
            
             GameObject gameView = GameObject.Find(ObjectName.ObjectName.gameView);
             
-            if (bIsRight)
+            if (isRight)
             {
-                _bCheckOnly = false;
+                checkOnly = false;
 
 				gameView.SendMessage("OnRightAnswer");
             }
             else
             {
-                if (!_bCheckOnly)
+                if (!checkOnly)
                 {
 					gameView.SendMessage("OnWrongAnswer");
                 }
@@ -328,20 +328,20 @@ namespace Exercise
         }
         private float CalculateWithPrority(List<ExpressionNode> expression)
         {
-            List<ExpressionNode> New = new List<ExpressionNode>();
+            List<ExpressionNode> postfix = new List<ExpressionNode>();
             Stack<ExpressionNode> stackOperands = new Stack<ExpressionNode>();
             Stack<ExpressionNode> stackOperation = new Stack<ExpressionNode>();
             for (int i = 0; i < expression.Count; ++i)
             {
                 if (expression[i].Type == ExerciseNodeType.operand)
                 {
-                    New.Add(expression[i]);
+                    postfix.Add(expression[i]);
                 }
                 else
                 {
                     while ((stackOperation.Count != 0) && stackOperation.Peek().GetPriority() >= expression[i].GetPriority())
                     {
-                        New.Add(stackOperation.Peek());
+                        postfix.Add(stackOperation.Peek());
                         stackOperation.Pop();
                     }
                     stackOperation.Push(expression[i]);
@@ -350,15 +350,15 @@ namespace Exercise
 
             while (stackOperation.Count != 0)
             {
-                New.Add(stackOperation.Peek());
+                postfix.Add(stackOperation.Peek());
                 stackOperation.Pop();
             }
 
-            for (int i = 0; i < New.Count; ++i)
+            for (int i = 0; i < postfix.Count; ++i)
             {
-                if (New[i].Type == ExerciseNodeType.operand)
+                if (postfix[i].Type == ExerciseNodeType.operand)
                 {
-                    stackOperands.Push(New[i]);
+                    stackOperands.Push(postfix[i]);
                 }
                 else
                 {
@@ -368,7 +368,7 @@ namespace Exercise
                     float x = stackOperands.Peek().Value;
                     stackOperands.Pop();
 
-                    OperationNode op = (OperationNode)New[i];
+                    OperationNode op = (OperationNode)postfix[i];
                     float res = op.Perform(x, y);
 
                     OperandNode myResult = new OperandNode(res);
@@ -462,16 +462,16 @@ namespace Exercise
         private void UpdateModelForEntertainment()
         {
             GeneratePrompterList();
-            bool opand = false;
+            bool hasKnownNode = false;
             for (int i = 0; i < _operands.Count; i++)
             {
-                if (_operands[i].IsKnown) opand = true;
+                if (_operands[i].IsKnown) hasKnownNode = true;
             }
             for (int i = 0; i < _operations.Count; i++)
             {
-                if (_operations[i].IsKnown) opand = true;
+                if (_operations[i].IsKnown) hasKnownNode = true;
             }
-            if (opand)
+            if (hasKnownNode)
             {
                 _expression.Clear();
                 for (int i = 0; i < _operations.Count; i++)
@@ -517,16 +517,16 @@ namespace Exercise
         }
         private void GeneratePrompterList()
         {
-            int UnknownCount = 0;
+            int unknownCount = 0;
             for (int i = 0; i < _expression.Count; i++)
             {
                 if (!_expression[i].IsKnown)
                 {
                         _model.PrompterPairs.Add(new PrompterPair(_expression[i].TableSourceIndex, i));
-                        UnknownCount++;
+                        unknownCount++;
                 }
             }
-            if (_model.NumberOfUnknowns != UnknownCount) _model.NumberOfUnknowns = UnknownCount;
+            if (_model.NumberOfUnknowns != unknownCount) _model.NumberOfUnknowns = unknownCount;
         }
         private static bool PredicateAll(ExerciseNode item)
         { return true; }

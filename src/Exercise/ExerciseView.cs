@@ -88,12 +88,12 @@ namespace Exercise {
 
 		void Awake() {
 			GameObject equalSignObject = GameObject.Find(ObjectName.ObjectName.equalSign);
-			TextMesh equalSignTextMesh = equalSignObject.GetComponentInChildren<TextMesh>();
-			_equalSignColor = equalSignTextMesh.color;
+			TextMesh textMesh = equalSignObject.GetComponentInChildren<TextMesh>();
+			_equalSignColor = textMesh.color;
 			
 			GameObject answerObject = GameObject.Find(ObjectName.ObjectName.answer);
-			equalSignTextMesh = answerObject.GetComponentInChildren<TextMesh>();
-			_answerTextColor = equalSignTextMesh.color;
+			textMesh = answerObject.GetComponentInChildren<TextMesh>();
+			_answerTextColor = textMesh.color;
 		}
 
 		void LateUpdate() {

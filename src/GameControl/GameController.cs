@@ -67,14 +67,14 @@ namespace GameControl {
 			
 		}
 		
-		public void OnAnswerApplied(bool _bCheckOnly) {
+		public void OnAnswerApplied(bool checkOnly) {
 			#if UNITY_EDITOR
 			Debug.Log ("On Answer is applied");
 			#endif
-			if (!_bCheckOnly) {
+			if (!checkOnly) {
 				prompterManager.EnablePrompting (false);
 			}
-			exerciseController.OnAnswerApplied (_bCheckOnly);
+			exerciseController.OnAnswerApplied (checkOnly);
 		}
 		
 		public void OnSelected() {
@@ -89,8 +89,8 @@ namespace GameControl {
 			#if UNITY_EDITOR
 			Debug.Log ("On Table Is Ready was called");
 			#endif
-			GameObject exerciseView = GameObject.Find(ObjectName.ObjectName.tableView);
-			exerciseView.SendMessage("OnTableReady");
+			GameObject tableView = GameObject.Find(ObjectName.ObjectName.tableView);
+			tableView.SendMessage("OnTableReady");
 		}
 		
 		public void OnExerciseReady() {
@@ -143,8 +143,8 @@ namespace GameControl {
 			Debug.Log ("On right answer");
 			#endif
 			prompterManager.EnablePrompting (false);
-			GameObject exercuiseController = GameObject.Find(ObjectName.ObjectName.exerciseView);
-			exercuiseController.SendMessage ("OnAnimateRightAnswer");
+			GameObject exerciseView = GameObject.Find(ObjectName.ObjectName.exerciseView);
+			exerciseView.SendMessage ("OnAnimateRightAnswer");
 			for (int i=0; i < _controllers.Length; i++) {
 				_controllers [i].OnRightAnswer ();
 			}
@@ -164,8 +164,8 @@ namespace GameControl {
 			Debug.Log ("On wrong answer");
 			#endif
 			prompterManager.EnablePrompting (false);
-			GameObject exercuiseController = GameObject.Find(ObjectName.ObjectName.exerciseView);
-			exercuiseController.SendMessage ("OnAnimateWrongAnswer");
+			GameObject exerciseView = GameObject.Find(ObjectName.ObjectName.exerciseView);
+			exerciseView.SendMessage ("OnAnimateWrongAnswer");
 			for (int i=0; i < _controllers.Length; i++) {
 				_controllers [i].OnWrongAnswer ();
 			}

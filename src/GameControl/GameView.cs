@@ -25,8 +25,8 @@ namespace GameControl {
 		}
 		
 		
-		public void OnAnswerApplied(bool _bCheckOnly){
-			GameController.GetInstance().OnAnswerApplied(_bCheckOnly);
+		public void OnAnswerApplied(bool checkOnly){
+			GameController.GetInstance().OnAnswerApplied(checkOnly);
 		}
 		
 		public void OnSelected(){

@@ -11,15 +11,15 @@ namespace Items {
             {
             }
         
-        private static Globals _objectFactory = null;
+        private static Globals _instance = null;
 
         public static Globals GetInstance()
             {
-                if (_objectFactory == null)
+                if (_instance == null)
                 {
-                    _objectFactory = new Globals();
+                    _instance = new Globals();
                 }
-                return _objectFactory;
+                return _instance;
             }
 
         private bool _objectDropped;

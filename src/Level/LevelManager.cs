@@ -114,28 +114,28 @@ namespace Level
 
 		public bool SetSurvivalConfiguration(int operandRange, int operationRange, int numberOfUnknowns)
 		{
-			int operandSelectCount_a;// number of symbols
-			int operationSelectCount_b;
+			int operandSelectCount;// number of symbols
+			int operationSelectCount;
 
 			bool selectOperandOrOperation = false;
 
 			if (numberOfUnknowns == 1)
 			{
 				selectOperandOrOperation = true;
-				operationSelectCount_b = numberOfUnknowns;
-				operandSelectCount_a = numberOfUnknowns;
+				operationSelectCount = numberOfUnknowns;
+				operandSelectCount = numberOfUnknowns;
 
 			}
 			else if (numberOfUnknowns == 2)
 			{
-				operandSelectCount_a = 1;
-				operationSelectCount_b = 1;
+				operandSelectCount = 1;
+				operationSelectCount = 1;
 
 			}
 			else
 			{
-				operandSelectCount_a = Random.Range(1, numberOfUnknowns);
-				operationSelectCount_b = numberOfUnknowns - operandSelectCount_a;
+				operandSelectCount = Random.Range(1, numberOfUnknowns);
+				operationSelectCount = numberOfUnknowns - operandSelectCount;
 
 			}
 
@@ -164,8 +164,8 @@ namespace Level
 
 			_levelConfigParam = new LevelModel();
 			_levelConfigParam.countOfOperationsInExercise = numberOfUnknowns;
-			_levelConfigParam.operandSelectCount = operandSelectCount_a;
-			_levelConfigParam.operationSelectCount = operationSelectCount_b;
+			_levelConfigParam.operandSelectCount = operandSelectCount;
+			_levelConfigParam.operationSelectCount = operationSelectCount;
 			_levelConfigParam.operandRange = paramOperandRange;
 			_levelConfigParam.operationRange = paramOperationRange;
 			_levelConfigParam.operandRangeType = operandRangeType;

@@ -68,17 +68,16 @@ namespace Menu
 
 
             int index = 0;
-            int calibrationValue = 1;
-            int move = 2;
+            int levelNumber = 1;
+            int firstLevelOfSecondRow = 2;
 
-            calibrationValue = 1;
             for (int i = 0; i < _numberOfLevels; i++)
             {
                 if (i  >=(_numberOfLevels * 0.5f) && _currentY == _startY)
                 {
                     _currentY -= 145f;
                     index = 0;
-                    calibrationValue = move;
+                    levelNumber = firstLevelOfSecondRow;
                 }
                 GameObject levelButton = Instantiate(LevelsButton, 
                                                  new Vector3((_prefabnWidth + _horizontalGap) * index + (_prefabnWidth + _horizontalGap)* 0.5f,
@@ -95,29 +94,29 @@ namespace Menu
                     continue;
                 }
 
-                ConfigureLevelButtonImages(myButton, calibrationValue);
+                ConfigureLevelButtonImages(myButton, levelNumber);
 
                 Text text = myButton.transform.Find("Text").GetComponent<Text>();
                 if (text != false)
                 {
-                    text.text = calibrationValue.ToString();
-                    if (numberOfStarsInLevels[calibrationValue - 1] == 0)
+                    text.text = levelNumber.ToString();
+                    if (numberOfStarsInLevels[levelNumber - 1] == 0)
                     {
                         text.color = notPlayedTextColor;
                     }
                 }
 
-                AddListener(myButton, calibrationValue);
+                AddListener(myButton, levelNumber);
 
-                calibrationValue = calibrationValue + 2;
+                levelNumber = levelNumber + 2;
 
             } //end for
           
     }
 
-        void AddListener(Button _button, int _index)
+        void AddListener(Button button, int levelNumber)
         {
-            _button.onClick.AddListener(delegate () { OnButtonCliked(_index); });
+            button.onClick.AddListener(delegate () { OnButtonCliked(levelNumber); });
         }
 
         void OnButtonCliked(int index)

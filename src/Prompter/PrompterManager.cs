@@ -114,10 +114,10 @@ namespace Prompter
 
             if(null == _prompterViewInstance)
             {
-                GameObject EqualObject = GameObject.Find("EqualSign");
-                if(null != EqualObject)
+                GameObject equalSignObject = GameObject.Find("EqualSign");
+                if(null != equalSignObject)
                 {
-                    _prompterViewInstance = EqualObject.GetComponent<PrompterView>();
+                    _prompterViewInstance = equalSignObject.GetComponent<PrompterView>();
                 }
             }
 

@@ -227,9 +227,9 @@ namespace Table
         }
         public void TableUpdate(int generateCount)
         {
-            int tmpCount = 0;
+            int regeneratedCount = 0;
             _model.RegeneratedIndexList.Clear();
-            for (int row = 0; row < 4 && tmpCount < generateCount; row++)
+            for (int row = 0; row < 4 && regeneratedCount < generateCount; row++)
             {
                 for (int column = 0; column < 10; column++)
                 {
@@ -239,7 +239,7 @@ namespace Table
                         _tableNodesCount++;
                         Index index = new Index(row, column);
                         _model.RegeneratedIndexList.Add(index);
-                        if (++tmpCount >= generateCount)
+                        if (++regeneratedCount >= generateCount)
                         {
                             break;
                         }

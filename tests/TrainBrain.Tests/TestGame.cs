@@ -33,7 +33,7 @@ namespace TrainBrain.Tests
             SetStatic(typeof(GameController), "_controller", null);
             SetStatic(typeof(MenuNavigator), "_navigator", null);
             SetStatic(typeof(MenuNavigator), "currentMenuType", MenuNavigator.MenuTypes.mainMenu);
-            SetStatic(typeof(Globals), "_objectFactory", null);
+            SetStatic(typeof(Globals), "_instance", null);
             SetStatic(typeof(ExerciseController), "_model", new ExerciseModel());
             SetStatic(typeof(TableController), "_model", new TableModel());
             Engine.Reset();
