@@ -240,8 +240,7 @@ public class DragAndDrop : MonoBehaviour
 	{
 		if (_draggabeItemMovedBack)
 		{
-			float distCovered = (Time.time - _startTime);     
-			float fracJourney = distCovered;
+			float fracJourney = Time.time - _startTime;
 			item.transform.position = Vector3.Lerp(_startPoint.position, _currentItemStartPoint, fracJourney);
 			if (_startPoint.position == _currentItemStartPoint)
 			{
@@ -262,7 +261,7 @@ public class DragAndDrop : MonoBehaviour
 
         if(Globals.GetInstance().DroppedItems.Count >= _unknownExerciseCount)
 	    {
-			ExerciseNode node = new ExerciseNode();
+			ExerciseNode node;
 		    OnDeleteSelectedAnswersFromTable();
 		    for (int i = 0; i < Items.Globals.GetInstance().DroppedItems.Count; i++)
 		    {
@@ -292,8 +291,7 @@ public class DragAndDrop : MonoBehaviour
             {
 				if(GameController.GetInstance().levelManager.GetCurrentLevelComplexity() == Level.LevelComplexity.entertainment && !Globals.GetInstance().DragAndDropSuspended)
 				{
-					ExerciseNode node = new ExerciseNode();
-					node = _exerciseModel.ExerciseNodes[_targetDropableItemIndex];
+					ExerciseNode node = _exerciseModel.ExerciseNodes[_targetDropableItemIndex];
 					node.IsShow = false;
 					_exerciseModel.ExerciseNodes[_targetDropableItemIndex] = node;	
 				}
@@ -325,7 +323,7 @@ public class DragAndDrop : MonoBehaviour
                 if (GameController.GetInstance().levelManager.GetCurrentLevelComplexity() == Level.LevelComplexity.entertainment)
                 {
                     CheckExerciseValidity();
-                    gameController.SendMessage("OnAnswerApplied", Globals.GetInstance().DroppedItems.Count < _maxExerciseCount ? true : false);
+                    gameController.SendMessage("OnAnswerApplied", Globals.GetInstance().DroppedItems.Count < _maxExerciseCount);
                 }
             }
         }
@@ -378,7 +376,7 @@ public class DragAndDrop : MonoBehaviour
                     item.transform.position = _exerciseViewInstance.ExerciseInitialPositions[int.Parse(subName)];
 
                     CheckExerciseValidity();
-                    gameController.SendMessage("OnAnswerApplied", Globals.GetInstance().DroppedItems.Count < _maxExerciseCount ? true : false);
+                    gameController.SendMessage("OnAnswerApplied", Globals.GetInstance().DroppedItems.Count < _maxExerciseCount);
                 }
             }
         }
@@ -773,16 +771,14 @@ public class DragAndDrop : MonoBehaviour
 
     private void CheckExerciseValidity()
     {
+        ExerciseNode node;
+        for (int i = 0; i < Globals.GetInstance().DroppedItems.Count; i++)
         {
-            ExerciseNode node;
-            for (int i = 0; i < Globals.GetInstance().DroppedItems.Count; i++)
+            if(i < _exerciseModel.ExerciseNodes.Count)
             {
-                if(i < _exerciseModel.ExerciseNodes.Count)
-                {
-                    node = _exerciseModel.ExerciseNodes[Globals.GetInstance().DroppedItems[i].iExersice];
-                    node.IsShow = true;
-                    _exerciseModel.ExerciseNodes[Globals.GetInstance().DroppedItems[i].iExersice] = node;
-                }
+                node = _exerciseModel.ExerciseNodes[Globals.GetInstance().DroppedItems[i].iExersice];
+                node.IsShow = true;
+                _exerciseModel.ExerciseNodes[Globals.GetInstance().DroppedItems[i].iExersice] = node;
             }
         }
     }

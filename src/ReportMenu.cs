@@ -64,11 +64,11 @@ public class ReportMenu : MonoBehaviour
             GameObject logPrefab = Instantiate(ReportLog, new Vector3(((_reportLogWidth + _horizontalGap) * index) + (_reportLogWidth + _horizontalGap) * 0.5f, 0, 0), Quaternion.identity) as GameObject;
             logPrefab.transform.SetParent(_panel.transform, false);
             logPrefab.name = ReportMenu.prefixOfLogPrefab + index;
-            Text leftText = (Text)logPrefab.transform.Find("LeftPart").GetComponent<Text>();
+            Text leftText = logPrefab.transform.Find("LeftPart").GetComponent<Text>();
             leftText.text = string.Empty;
             for (int answerIndex = 1; answerIndex <= ReportMenu.numberOfLogsInOnePrefab; answerIndex++)
             {
-                Text answerText = (Text)logPrefab.transform.Find("Answer" + answerIndex).GetComponent<Text>();
+                Text answerText = logPrefab.transform.Find("Answer" + answerIndex).GetComponent<Text>();
                 int indexInList = index * ReportMenu.numberOfLogsInOnePrefab + answerIndex - 1;
                 if(_report.recordList.Count <= indexInList)
                 {
@@ -146,7 +146,7 @@ public class ReportMenu : MonoBehaviour
         countOfRightAnswers.text = _report.GetCountOfRightAnswers().ToString();
         countOfWrongAnswers.text = _report.GetCountOfWrongAnswers().ToString();
         totalExpressions.text = _report.GetCountOfTotalExercises().ToString();
-        _numberOfPrefabs = (int)(_report.recordList.Count / ReportMenu.numberOfLogsInOnePrefab);
+        _numberOfPrefabs = _report.recordList.Count / ReportMenu.numberOfLogsInOnePrefab;
         if(_numberOfPrefabs * ReportMenu.numberOfLogsInOnePrefab < _report.recordList.Count)
         {
             _numberOfPrefabs++;

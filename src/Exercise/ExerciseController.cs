@@ -116,9 +116,6 @@ namespace Exercise
                 {
 					gameView.SendMessage("OnWrongAnswer");
                 }
-                else
-                {
-                }
             }
         }
         #endregion
@@ -285,7 +282,7 @@ namespace Exercise
                 int index = 0;
                 while (diff > 0)
                 {
-                    _valueList.Add(_valueList[index]); ;
+                    _valueList.Add(_valueList[index]);
                     index++;
                     diff--;
                 }
@@ -536,8 +533,7 @@ namespace Exercise
         {
             bool result = false;
             List<ExpressionNode> expression = new List<ExpressionNode>();
-            List<ExerciseNode> exerciseList = new List<ExerciseNode>();
-            exerciseList = _model.ExerciseNodes;
+            List<ExerciseNode> exerciseList = _model.ExerciseNodes;
             int answer = 0;
             bool parsStart = true;
 
@@ -706,8 +702,6 @@ namespace Exercise
 
                 if (_operations[i].Value == 1)
                 {
-                    float X = _operands[i].Value;
-                    float Y = _operands[i + 1].Value;
                     if (localRezult < 0)
                     {
                         _minusOperationChange = true;
@@ -841,10 +835,7 @@ namespace Exercise
                             {
                                 _operations[i].Value = 0;
                                 _operations[i].SetOperation(0);
-                                if ((GenerateExpression() & 1) == 1)
-                                {
-                                }
-                                else
+                                if ((GenerateExpression() & 1) != 1)
                                 {
                                     return;
                                 }
@@ -1049,8 +1040,6 @@ namespace Exercise
                         OperandNode temp = _operands[i];
                         _operands[i] = _operands[i + 1];
                         _operands[i + 1] = temp;
-                        X = _operands[i].Value;
-                        Y = _operands[i + 1].Value;
                     }
                     float localRezult = _operations[i].Perform(_operands[i].Value, _operands[i + 1].Value);
                     if (localRezult != (int)localRezult)
@@ -1253,7 +1242,6 @@ namespace Exercise
             {
                 if (_operations[i].Value == 3)
                 {
-                    int rnd = i;
                     if (_operations[i].IsKnown)
                     {
                         _operations[i].Value = 0;

@@ -228,7 +228,7 @@ namespace Exercise {
 				                             _exerciseInitialPositions[Globals.GetInstance().DroppedItems[i].iExersice].z),
 				                             Quaternion.identity) as GameObject;
 
-				node =_tableViewInstance.TableList[(int)(Globals.GetInstance().DroppedItems[i].iTableItem * 10 + Globals.GetInstance().DroppedItems[i].jTableItem)];
+				node =_tableViewInstance.TableList[Globals.GetInstance().DroppedItems[i].iTableItem * 10 + Globals.GetInstance().DroppedItems[i].jTableItem];
 				
 				obj.transform.position = node.item.transform.position;
 				
@@ -242,7 +242,7 @@ namespace Exercise {
 				if (GameController.GetInstance().levelManager.GetCurrentLevelComplexity() == LevelComplexity.entertainment) {
 					obj.name = "ExerciseObject" + (_exerciseInitialPositions.Count + i);
 				} else {
-					obj.name = "ExerciseObject" + (_exerciseList.Count + (int)i);
+					obj.name = "ExerciseObject" + (_exerciseList.Count + i);
 				}
 				textToDisplay = obj.GetComponentInChildren<TextMesh> ();
 				textToDisplay.text = node.itemNode.Value;

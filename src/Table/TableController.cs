@@ -9,7 +9,6 @@ using Expression;
 using Utilities;
 using Level;
 using System;
-using Table;
 using GameControl;
 
 namespace Table
@@ -187,7 +186,6 @@ namespace Table
         public void FillOperations()
         {
             int percent = _model.OperandPercent;
-            int rangeType = _model.OperandRangeType;
             int tableCellsCount = 40;
             int operandCount = tableCellsCount * percent / 100;
             //Generating Operations in the Remain Cells-----------------------------
@@ -411,7 +409,6 @@ namespace Table
         bool SelectSecondOperand(int pairIndex)
         {
             int totalTableNodesCount = 40;
-            int middle = totalTableNodesCount / 2;
             int rowIndex_1, columnIndex_1;
             int rowIndex_2 = 0, columnIndex_2 = 0;
             bool success = false;
@@ -461,8 +458,6 @@ namespace Table
         {
             int rowIndex = index / 10;
             int columnIndex = index % 10;
-            ExerciseNodeType exerciseNodeType = _tableNodes.Matrix[rowIndex][columnIndex].Type;
-            float value = _tableNodes.Matrix[rowIndex][columnIndex].Value;
             {
                 if (_tableNodes.Matrix[rowIndex][columnIndex].Type == ExerciseNodeType.operation)
                 {
@@ -474,7 +469,6 @@ namespace Table
         }
         public bool UpdateModel()
         {
-            int freeCellsCount = 0;
             _freeNodesState.Init();
             for (int row = 0; row < 4; row++)
             {
@@ -493,7 +487,6 @@ namespace Table
                         {
                             _freeNodesState.FreeOperationCount++;
                         }
-                        freeCellsCount++;
                     }
                 }
             }
@@ -545,7 +538,6 @@ namespace Table
                 {
                     Index index = new Index(row, column);
                     if (_tableNodes.Matrix[row][column].IsFree &&
-                        _tableNodes.Matrix[row][column].Type == freeNodeType &&
                         _tableNodes.Matrix[row][column].Type == freeNodeType)
                     {
                         indexList.Add(index);
@@ -625,8 +617,6 @@ namespace Table
         }
         public void ChangeTableNodeWith(Index index, ExerciseNodeType nodeType)
         {
-            ExerciseNodeType type = _tableNodes.Matrix[index.RowIndex][index.ColumnIndex].Type;
-            float value = _tableNodes.Matrix[index.RowIndex][index.ColumnIndex].Value;
             if (nodeType == ExerciseNodeType.operation)
             {
                 _tableNodes.Matrix[index.RowIndex][index.ColumnIndex] = new OperationNode();

@@ -189,7 +189,7 @@ namespace Table
                     var meshRenderer = tableItem.GetComponent<MeshRenderer>();
                     // The int overload of Random.Range excludes its upper bound, so imageIndex
                     // runs from 0 to numberOfBirds - 1.
-                    var imageIndex = Random.Range(0, (int)ObjectName.ResourceName.numberOfBirds);
+                    var imageIndex = Random.Range(0, ObjectName.ResourceName.numberOfBirds);
                     // Operands get a plain bird material and operators a spear material; other
                     // node types keep the prefab's material.
                     if (table.Matrix[i][j].Type == Constant.ExerciseNodeType.operand)
