@@ -301,8 +301,8 @@ public class DragAndDrop : MonoBehaviour
                 string subName = item.name.Substring(prefixLength, length - prefixLength);
 
                 ExerciseNode tableNode;
-                int i = int.Parse(subName) / 10;
-                int j = int.Parse(subName) % 10;
+                int i = int.Parse(subName) / Constant.numberOfColumnsTable;
+                int j = int.Parse(subName) % Constant.numberOfColumnsTable;
                 tableNode = _tableModel.TableNodes.Matrix[i][j];
                 if (Globals.GetInstance().DroppedItems.Count > 0 && tableNode.IsDropped)
                 {
@@ -341,8 +341,8 @@ public class DragAndDrop : MonoBehaviour
             DroppedObject droppedObject = new DroppedObject();
 
             string subName = item.name.Substring(prefixLength, length - prefixLength);
-            droppedObject.iTableItem = int.Parse(subName) / 10;
-            droppedObject.jTableItem = int.Parse(subName) % 10;
+            droppedObject.iTableItem = int.Parse(subName) / Constant.numberOfColumnsTable;
+            droppedObject.jTableItem = int.Parse(subName) % Constant.numberOfColumnsTable;
             droppedObject.value = _tableModel.TableNodes.Matrix[droppedObject.iTableItem][droppedObject.jTableItem].Value;
 
             length = _exerciseViewInstance.DropableItems[_targetDropableItemIndex].item.gameObject.name.Length;
@@ -401,8 +401,8 @@ public class DragAndDrop : MonoBehaviour
         int exerciseNameLength, exercisePrefixLength;
 
         string subName = item.name.Substring(prefixLength, length - prefixLength);
-        i = int.Parse(subName) / 10;
-        j = int.Parse(subName) % 10;
+        i = int.Parse(subName) / Constant.numberOfColumnsTable;
+        j = int.Parse(subName) % Constant.numberOfColumnsTable;
 
         exerciseNameLength = _exerciseViewInstance.DropableItems[index].item.gameObject.name.Length;
         exercisePrefixLength = "ExerciseObject".Length;
@@ -530,7 +530,7 @@ public class DragAndDrop : MonoBehaviour
         SimpleObject tableItem;
         for (int i = 0; i < Globals.GetInstance().DroppedItems.Count; i++)
         {
-            tableItem = _tableViewInstance.TableList[Items.Globals.GetInstance().DroppedItems[i].iTableItem * 10 + Items.Globals.GetInstance().DroppedItems[i].jTableItem];
+            tableItem = _tableViewInstance.TableList[Items.Globals.GetInstance().DroppedItems[i].iTableItem * Constant.numberOfColumnsTable + Items.Globals.GetInstance().DroppedItems[i].jTableItem];
             if (itemName == tableItem.item.gameObject.name)
             {
                 return true;
@@ -758,7 +758,7 @@ public class DragAndDrop : MonoBehaviour
         string currentName;
         for (int i = 0; i < Globals.GetInstance().DroppedItems.Count; i++)
         {
-            currentName = "TableObject" + (Globals.GetInstance().DroppedItems[i].iTableItem * 10 + Globals.GetInstance().DroppedItems[i].jTableItem);
+            currentName = "TableObject" + (Globals.GetInstance().DroppedItems[i].iTableItem * Constant.numberOfColumnsTable + Globals.GetInstance().DroppedItems[i].jTableItem);
             if (name == currentName)
             {
                 index = i;

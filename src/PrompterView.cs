@@ -5,6 +5,7 @@ using Table;
 using Prompter;
 using GameControl;
 using ObjectFactory;
+using ObjectName;
 
 public class PrompterView : MonoBehaviour 
 {
@@ -216,11 +217,11 @@ public class PrompterView : MonoBehaviour
             _exerciseViewInstance.ExerciseList[GetExerciseIndexByName(droppedObject.name)].item.gameObject.SetActive(true);
         }
 
-        _movingBackObject = _tableViewInstance.TableList[droppedObject.iTableItem * 10 + droppedObject.jTableItem].item.gameObject;
+        _movingBackObject = _tableViewInstance.TableList[droppedObject.iTableItem * Constant.numberOfColumnsTable + droppedObject.jTableItem].item.gameObject;
         Vector3 move = _movingBackObject.transform.position;
 		move.z -= moveZ;
 		_movingBackObject.transform.position = move;
-        _initialTableObject = _tableViewInstance.StartPositionList[droppedObject.iTableItem * 10 + droppedObject.jTableItem];
+        _initialTableObject = _tableViewInstance.StartPositionList[droppedObject.iTableItem * Constant.numberOfColumnsTable + droppedObject.jTableItem];
 
     }
 

@@ -217,9 +217,9 @@ namespace Exercise
                     _operations[pos[rnd]].IsKnown = false;
                     _operations[pos[rnd]].TableSourceIndex = expressionSelected.Index.GetIndex();
 
-                    if (expressionSelected.ExpressionNode.Value == 1) _isMinusOperationPresent = true;
-                    if (expressionSelected.ExpressionNode.Value == 3) _isDivideOperationPresent = true;
-                    if (expressionSelected.ExpressionNode.Value == 2) _isMultipyOperationPresent = true;
+                    if (expressionSelected.ExpressionNode.Value == operationMinusValue) _isMinusOperationPresent = true;
+                    if (expressionSelected.ExpressionNode.Value == operationDivideValue) _isDivideOperationPresent = true;
+                    if (expressionSelected.ExpressionNode.Value == operationMultiplyValue) _isMultipyOperationPresent = true;
                 }
             }
             return true;
@@ -231,7 +231,7 @@ namespace Exercise
             int steps = (int)((double)operandCount / 2 + 0.5);
             int twoDigitRangeCount = 0;
 
-            if (typeOfRange != 0)
+            if (typeOfRange != operandRageBasicType)
             {
                 for (int i = 0; i < _selectedNodes.Count; i++)
                 {
@@ -297,9 +297,9 @@ namespace Exercise
                         _operations[i] = new OperationNode(_valueList[randArray.randomArray[index]]);
                         index++;
 
-                        if (_operations[i].Value == 1) _isMinusOperationPresent = true;
-                        if (_operations[i].Value == 3) _isDivideOperationPresent = true;
-                        if (_operations[i].Value == 2) _isMultipyOperationPresent = true;
+                        if (_operations[i].Value == operationMinusValue) _isMinusOperationPresent = true;
+                        if (_operations[i].Value == operationDivideValue) _isDivideOperationPresent = true;
+                        if (_operations[i].Value == operationMultiplyValue) _isMultipyOperationPresent = true;
                     }
                 }
             }
@@ -389,15 +389,15 @@ namespace Exercise
 
             if (_result < 0)
             {
-                errors += 1;
+                errors += expressionGeneratedFailedforNegative;
             }
             if (_result != (int)_result)
             {
-                errors += 2;
+                errors += expressionGeneratedFailedforDivide;
             }
             if (_result > 5000)
             {
-                errors += 4;
+                errors += expressionGeneratedFailedforMultiply;
             }
             return errors;
         }
@@ -537,7 +537,7 @@ namespace Exercise
             int answer = 0;
             bool parsStart = true;
 
-            if (exerciseList.Count < 4) return false;
+            if (exerciseList.Count < minExerciseSize) return false;
 
             PrepareExerciseAndAnswerStrings();
 
@@ -611,12 +611,12 @@ namespace Exercise
 
             for (int i = 0; i < pos.Count; i++)
             {
-                if (_operations[pos[i]].Value == 1)
+                if (_operations[pos[i]].Value == operationMinusValue)
                 {
-                    _operations[pos[i]].Value = 0;
-                    _operations[pos[i]].SetOperation(0);
+                    _operations[pos[i]].Value = operationPlusValue;
+                    _operations[pos[i]].SetOperation(operationPlusValue);
 
-                    if (GenerateExpression() == 0)
+                    if (GenerateExpression() == expressionGeneratedSuccessfully)
                     {
                         break;
                     }
@@ -625,7 +625,7 @@ namespace Exercise
 
             if (_result < 0)
             {
-                _operations.Add(new OperationNode(0));
+                _operations.Add(new OperationNode(operationPlusValue));
                 _operations[_operations.Count - 1].IsFree = false;
                 _operations[_operations.Count - 1].IsKnown = true;
                 _operands.Add(new OperandNode(_result * -1 + 1));
@@ -657,25 +657,25 @@ namespace Exercise
             }
 
             int result = GenerateExpression();
-            if ((result & 1) == 1)
+            if ((result & expressionGeneratedFailedforNegative) != 0)
             {
                 ImproveForNegativeAnswerNew();
                 if (_needChangeTable) return;
                 result = GenerateExpression();
             }
-            if ((result & 2) == 2)
+            if ((result & expressionGeneratedFailedforDivide) != 0)
             {
                 ImproveForDivideOperationNew();
                 if (_needChangeTable) return;
                 result = GenerateExpression();
             }
-            if ((result & 4) == 4)
+            if ((result & expressionGeneratedFailedforMultiply) != 0)
             {
                 ImproveForMultipyOperation();
                 if (_needChangeTable) return;
                 result = GenerateExpression();
             }
-            if (result == 0)
+            if (result == expressionGeneratedSuccessfully)
             {
                 if (CheckForNegativeOperation())
                 {
@@ -685,9 +685,9 @@ namespace Exercise
             }
             else
             {
-                if ((result & 1) == 1) _minusOperationChange = true;
-                if ((result & 2) == 2) _divideOperationChange = true;
-                if ((result & 4) == 4) _multipOperationChange = true;
+                if ((result & expressionGeneratedFailedforNegative) != 0) _minusOperationChange = true;
+                if ((result & expressionGeneratedFailedforDivide) != 0) _divideOperationChange = true;
+                if ((result & expressionGeneratedFailedforMultiply) != 0) _multipOperationChange = true;
                 _needChangeTable = true;
             }
         }
@@ -700,7 +700,7 @@ namespace Exercise
             {
                 localRezult = _operations[i].Perform(localRezult, _operands[i + 1].Value);
 
-                if (_operations[i].Value == 1)
+                if (_operations[i].Value == operationMinusValue)
                 {
                     if (localRezult < 0)
                     {
@@ -771,7 +771,7 @@ namespace Exercise
             {
                 localRezult = _operations[i].Perform(localRezult, _operands[i + 1].Value);
 
-                if (_operations[i].Value == 1)
+                if (_operations[i].Value == operationMinusValue)
                 {
                     float X = _operands[i].Value;
                     float Y = _operands[i + 1].Value;
@@ -785,11 +785,11 @@ namespace Exercise
                     }
                 }
             }
-            if ((GenerateExpression() & 1) == 1)
+            if ((GenerateExpression() & expressionGeneratedFailedforNegative) != 0)
             {
                 for (int i = 0; i < _operations.Count; i++)
                 {
-                    if (_operations[i].Value == 1)
+                    if (_operations[i].Value == operationMinusValue)
                     {
                         if (_operands[i].IsKnown)
                         {
@@ -799,17 +799,17 @@ namespace Exercise
                         {
                             if (_operations[i].IsKnown)
                             {
-                                _operations[i].Value = 0;
-                                _operations[i].SetOperation(0);
+                                _operations[i].Value = operationPlusValue;
+                                _operations[i].SetOperation(operationPlusValue);
                             }
                             else
                             {
                                 for (int j = 0; j < _operations.Count; j++)
                                 {
-                                    if (_operations[j].Value == 2 && _operations[j].IsKnown)
+                                    if (_operations[j].Value == operationMultiplyValue && _operations[j].IsKnown)
                                     {
-                                        _operations[j].Value = 0;
-                                        _operations[j].SetOperation(0);
+                                        _operations[j].Value = operationPlusValue;
+                                        _operations[j].SetOperation(operationPlusValue);
                                     }
                                 }
                             }
@@ -818,7 +818,7 @@ namespace Exercise
                         break;
                     }
                 }
-                if ((GenerateExpression() & 1) == 1)
+                if ((GenerateExpression() & expressionGeneratedFailedforNegative) != 0)
                 {
                     for (int i = 1; i < _operands.Count; i++)
                     {
@@ -827,15 +827,15 @@ namespace Exercise
                             _operands[i].Value -= (int)(_operands[i].Value / 2);
                         }
                     }
-                    if ((GenerateExpression() & 1) == 1)
+                    if ((GenerateExpression() & expressionGeneratedFailedforNegative) != 0)
                     {
                         for (int i = 0; i < _operations.Count; i++)
                         {
-                            if (_operations[i].Value == 1 && _operations[i].IsKnown)
+                            if (_operations[i].Value == operationMinusValue && _operations[i].IsKnown)
                             {
-                                _operations[i].Value = 0;
-                                _operations[i].SetOperation(0);
-                                if ((GenerateExpression() & 1) != 1)
+                                _operations[i].Value = operationPlusValue;
+                                _operations[i].SetOperation(operationPlusValue);
+                                if ((GenerateExpression() & expressionGeneratedFailedforNegative) == 0)
                                 {
                                     return;
                                 }
@@ -853,7 +853,7 @@ namespace Exercise
             for (int i = 0; i < _selectedNodes.Count; i++)
             {
                 if (_selectedNodes[i].ExpressionNode.Type == ExerciseNodeType.operation &&
-                    _selectedNodes[i].ExpressionNode.Value == 1)
+                    _selectedNodes[i].ExpressionNode.Value == operationMinusValue)
                 {
                     for (int j = _operations.Count - 1; j >= 0; j--)
                     {
@@ -878,7 +878,7 @@ namespace Exercise
             int count = 0;
             for (int i = 0; i < _operationCount; i++)
             {
-                if (_operations[i].Value == 3)
+                if (_operations[i].Value == operationDivideValue)
                 {
                     count++;
                 }
@@ -897,7 +897,7 @@ namespace Exercise
         {
             for (int i = 0; i < _operationCount; i++)
             {
-                if (_operations[i].Value == 2 && _operands[i].RangeTpye != RangeType.rangeType1to9 && _operands[i + 1].RangeTpye != RangeType.rangeType1to9)
+                if (_operations[i].Value == operationMultiplyValue && _operands[i].RangeTpye != RangeType.rangeType1to9 && _operands[i + 1].RangeTpye != RangeType.rangeType1to9)
                 {
                     if (_operands[i].IsFree)
                     {
@@ -947,10 +947,10 @@ namespace Exercise
             bool found = false;
             for (int i = 0; i < _operationCount; i++)
             {
-                if (_operations[i].Value == 2 && _operations[i].IsKnown)
+                if (_operations[i].Value == operationMultiplyValue && _operations[i].IsKnown)
                 {
-                    _operations[i].Value = 0;
-                    _operations[i].SetOperation(0);
+                    _operations[i].Value = operationPlusValue;
+                    _operations[i].SetOperation(operationPlusValue);
                     found = true;
                 }
             }
@@ -961,7 +961,7 @@ namespace Exercise
             int count = 1;
             for (int i = 0; i < _operationCount - 1; i++)
             {
-                if (_operations[i].Value == 3 && _operations[i + 1].Value == 3)
+                if (_operations[i].Value == operationDivideValue && _operations[i + 1].Value == operationDivideValue)
                 {
                     count++;
                 }
@@ -983,7 +983,7 @@ namespace Exercise
         {
             for (int i = 0; i < _operationCount; i++)
             {
-                if (_operations[i].Value == 3)
+                if (_operations[i].Value == operationDivideValue)
                 {
                     float X = _operands[i].Value;
                     float Y = _operands[i + 1].Value;
@@ -1031,7 +1031,7 @@ namespace Exercise
         {
             for (int i = 0; i < _operationCount; i++)
             {
-                if (_operations[i].Value == 3)
+                if (_operations[i].Value == operationDivideValue)
                 {
                     float X = _operands[i].Value;
                     float Y = _operands[i + 1].Value;
@@ -1073,8 +1073,8 @@ namespace Exercise
                             {
                                 if (_operations[i].IsKnown)
                                 {
-                                    _operations[i].Value = 0;
-                                    _operations[i].SetOperation(0);
+                                    _operations[i].Value = operationPlusValue;
+                                    _operations[i].SetOperation(operationPlusValue);
                                 }
                                 else
                                 {
@@ -1100,11 +1100,11 @@ namespace Exercise
                 for (int i = 0; i < _selectedNodes.Count; i++)
                 {
                     if (_selectedNodes[i].ExpressionNode.Type == ExerciseNodeType.operation &&
-                        _selectedNodes[i].ExpressionNode.Value == 1)
+                        _selectedNodes[i].ExpressionNode.Value == operationMinusValue)
                     {
                         int index = _selectedNodes[i].ExpressionNode.TableSourceIndex;
-                        _selectedNodes[i].ExpressionNode.Value = 0;
-                        ((OperationNode)(_selectedNodes[i].ExpressionNode)).SetOperation(0);
+                        _selectedNodes[i].ExpressionNode.Value = operationPlusValue;
+                        ((OperationNode)(_selectedNodes[i].ExpressionNode)).SetOperation(operationPlusValue);
                         GameController.GetInstance().tableController.ChangeTableNode(index);
                         break;
                     }
@@ -1116,11 +1116,11 @@ namespace Exercise
                 for (int i = 0; i < _selectedNodes.Count; i++)
                 {
                     if (_selectedNodes[i].ExpressionNode.Type == ExerciseNodeType.operation &&
-                        _selectedNodes[i].ExpressionNode.Value == 2)
+                        _selectedNodes[i].ExpressionNode.Value == operationMultiplyValue)
                     {
                         int index = _selectedNodes[i].ExpressionNode.TableSourceIndex;
-                        _selectedNodes[i].ExpressionNode.Value = 0;
-                        ((OperationNode)(_selectedNodes[i].ExpressionNode)).SetOperation(0);
+                        _selectedNodes[i].ExpressionNode.Value = operationPlusValue;
+                        ((OperationNode)(_selectedNodes[i].ExpressionNode)).SetOperation(operationPlusValue);
                         GameController.GetInstance().tableController.ChangeTableNode(index);
                         break;
                     }
@@ -1132,11 +1132,11 @@ namespace Exercise
                 for (int i = 0; i < _selectedNodes.Count; i++)
                 {
                     if (_selectedNodes[i].ExpressionNode.Type == ExerciseNodeType.operation &&
-                        _selectedNodes[i].ExpressionNode.Value == 3)
+                        _selectedNodes[i].ExpressionNode.Value == operationDivideValue)
                     {
                         int index = _selectedNodes[i].ExpressionNode.TableSourceIndex;
-                        _selectedNodes[i].ExpressionNode.Value = 0;
-                        ((OperationNode)(_selectedNodes[i].ExpressionNode)).SetOperation(0);
+                        _selectedNodes[i].ExpressionNode.Value = operationPlusValue;
+                        ((OperationNode)(_selectedNodes[i].ExpressionNode)).SetOperation(operationPlusValue);
                         GameController.GetInstance().tableController.ChangeTableNode(index);
                         break;
                     }
@@ -1240,18 +1240,18 @@ namespace Exercise
             bool found = false;
             for (int i = 0; i < _operationCount - 1; i++)
             {
-                if (_operations[i].Value == 3)
+                if (_operations[i].Value == operationDivideValue)
                 {
                     if (_operations[i].IsKnown)
                     {
-                        _operations[i].Value = 0;
-                        _operations[i].SetOperation(0);
+                        _operations[i].Value = operationPlusValue;
+                        _operations[i].SetOperation(operationPlusValue);
                         found = true;
                     }
-                    else if (_operations[i + 1].Value == 3 && _operations[i + 1].IsKnown)
+                    else if (_operations[i + 1].Value == operationDivideValue && _operations[i + 1].IsKnown)
                     {
-                        _operations[i + 1].Value = 0;
-                        _operations[i + 1].SetOperation(0);
+                        _operations[i + 1].Value = operationPlusValue;
+                        _operations[i + 1].SetOperation(operationPlusValue);
                         found = true;
                     }
                     else
@@ -1277,10 +1277,10 @@ namespace Exercise
             bool found = false;
             for (int i = 0; i < _operationCount; i++)
             {
-                if (_operations[i].Value == 3 && _operations[i].IsKnown)
+                if (_operations[i].Value == operationDivideValue && _operations[i].IsKnown)
                 {
-                    _operations[i].Value = 0;
-                    _operations[i].SetOperation(0);
+                    _operations[i].Value = operationPlusValue;
+                    _operations[i].SetOperation(operationPlusValue);
                     found = true;
                 }
             }

@@ -228,7 +228,7 @@ namespace Exercise {
 				                             _exerciseInitialPositions[Globals.GetInstance().DroppedItems[i].iExersice].z),
 				                             Quaternion.identity) as GameObject;
 
-				node =_tableViewInstance.TableList[Globals.GetInstance().DroppedItems[i].iTableItem * 10 + Globals.GetInstance().DroppedItems[i].jTableItem];
+				node =_tableViewInstance.TableList[Globals.GetInstance().DroppedItems[i].iTableItem * ObjectName.Constant.numberOfColumnsTable + Globals.GetInstance().DroppedItems[i].jTableItem];
 				
 				obj.transform.position = node.item.transform.position;
 				
@@ -277,7 +277,7 @@ namespace Exercise {
 			}
 			
 			if (_exerciseList.Count > 0) {
-				_journeyRightnswer = Vector3.Distance(_exerciseList[0].item.transform.position, new Vector3(_exerciseList[0].item.transform.position.x, 8.0f, _exerciseList[0].item.transform.position.z));
+				_journeyRightnswer = Vector3.Distance(_exerciseList[0].item.transform.position, new Vector3(_exerciseList[0].item.transform.position.x, ObjectName.Constant.exercisePanelUpperY, _exerciseList[0].item.transform.position.z));
 			}
 			
 			GameObject equalsignObject = GameObject.Find(ObjectName.ObjectName.equalSign);
@@ -306,7 +306,7 @@ namespace Exercise {
 			}
 			
 			if (_exerciseList.Count > 0) {
-				_journeyWrongAnswer = Vector3.Distance(_exerciseList[0].item.transform.position, new Vector3(_exerciseList[0].item.transform.position.x, -8.0f, _exerciseList[0].item.transform.position.z));
+				_journeyWrongAnswer = Vector3.Distance(_exerciseList[0].item.transform.position, new Vector3(_exerciseList[0].item.transform.position.x, ObjectName.Constant.wrongAnswerY, _exerciseList[0].item.transform.position.z));
 			}			
 					
 			GameObject equalSignObject = GameObject.Find(ObjectName.ObjectName.equalSign);
@@ -328,13 +328,13 @@ namespace Exercise {
 			SimpleObject item;
 			TextMesh textToDisplay;
 
-			float y = 8.0f;
+			float y = ObjectName.Constant.exercisePanelUpperY;
 
 			_exerciseInitialPositions.RemoveAll(PredicateInitialPositions);
 			_endItems.Clear();
 
 			if (GameController.GetInstance().levelManager.GetCurrentLevelComplexity() == LevelComplexity.entertainment) {
-				y = 4.32f;
+				y = ObjectName.Constant.exercisePanelY;
 				Globals.GetInstance().DragAndDropEnabled = true;
 			}
 
@@ -342,7 +342,7 @@ namespace Exercise {
 				
 				if (exersice[i].Type == ObjectName.Constant.ExerciseNodeType.operand || exersice[i].Type == ObjectName.Constant.ExerciseNodeType.operation) {
 					GameObject obj = Instantiate(ExersiceObject,
-					                             new Vector3(((_maxExerciseCount - exersice.Count) * (ExersiceObject.transform.lossyScale.x + 0.25f)) + -10.82f + i * (ExersiceObject.transform.lossyScale.x + 0.25f), y, 0.0f),
+					                             new Vector3(((_maxExerciseCount - exersice.Count) * (ExersiceObject.transform.lossyScale.x + ObjectName.Constant.horizontalGap)) + ObjectName.Constant.exercisePanelX + i * (ExersiceObject.transform.lossyScale.x + ObjectName.Constant.horizontalGap), y, 0.0f),
 					                             Quaternion.identity) as GameObject;
 
 					obj.name = "ExerciseObject" + i;
@@ -396,7 +396,7 @@ namespace Exercise {
 
 					_exerciseList.Add(item);
 
-					_endItems.Add(new Vector3(_exerciseList[i].item.transform.position.x,  3.2f, _exerciseList[i].item.transform.position.z));
+					_endItems.Add(new Vector3(_exerciseList[i].item.transform.position.x,  ObjectName.Constant.exercisePanelLowerY, _exerciseList[i].item.transform.position.z));
 
 				} else if (exersice[i].Type == ObjectName.Constant.ExerciseNodeType.answer) {
 					GameObject equalSignObject = GameObject.Find(ObjectName.ObjectName.equalSign);
@@ -541,11 +541,11 @@ namespace Exercise {
 
 				item.item.transform.position = Vector3.Lerp(item.item.transform.position, _endItems[index], fracJourney);
 
-				if ((item.item.transform.position.y - 0.5f) <= 3.2f) {
+				if ((item.item.transform.position.y - 0.5f) <= ObjectName.Constant.exercisePanelLowerY) {
 					_movingStages = MovingStages.moveUp;
 
 					for (int i=0; i < _exerciseList.Count; ++i) {
-						_endItems[i] = new Vector3(_endItems[i].x, 4.32f, _endItems[i].z);
+						_endItems[i] = new Vector3(_endItems[i].x, ObjectName.Constant.exercisePanelY, _endItems[i].z);
 					}
 					
 					journeyLength = Vector3.Distance(item.item.transform.position, _endItems[index]);
@@ -565,7 +565,7 @@ namespace Exercise {
 					_movingStages = MovingStages.stopMoving;
 					
 					for (int i=0; i < _exerciseList.Count; ++i) {
-						_endItems[i] = new Vector3(_exerciseList[i].item.transform.position.x, 3.2f, _exerciseList[i].item.transform.position.z);
+						_endItems[i] = new Vector3(_exerciseList[i].item.transform.position.x, ObjectName.Constant.exercisePanelLowerY, _exerciseList[i].item.transform.position.z);
 					}
 				}
 			}
@@ -590,7 +590,7 @@ namespace Exercise {
 			if (GameController.GetInstance().State == GameController.GameStates.started && _exerciseList.Count > 0 && !isEggAnimationStarted) {
 
 				for (int i=0; i < _exerciseList.Count; ++i) {
-					MoveItemToPositionRightAnswer(_exerciseList[i], new Vector3(_exerciseList[i].item.transform.position.x, 8.0f, _exerciseList[i].item.transform.position.z));
+					MoveItemToPositionRightAnswer(_exerciseList[i], new Vector3(_exerciseList[i].item.transform.position.x, ObjectName.Constant.exercisePanelUpperY, _exerciseList[i].item.transform.position.z));
 				}
 			}
 		}
@@ -600,7 +600,7 @@ namespace Exercise {
 			if (GameController.GetInstance().State == GameController.GameStates.started && _exerciseList.Count > 0 && !isEggAnimationStarted) {
 
 				for (int i=0; i < _exerciseList.Count; ++i) {
-					MoveItemToPositionWrongtAnswer(_exerciseList[i], new Vector3(_exerciseList[i].item.transform.position.x, -8.0f, _exerciseList[i].item.transform.position.z));
+					MoveItemToPositionWrongtAnswer(_exerciseList[i], new Vector3(_exerciseList[i].item.transform.position.x, ObjectName.Constant.wrongAnswerY, _exerciseList[i].item.transform.position.z));
 				}
 			}
 		}
@@ -693,7 +693,7 @@ namespace Exercise {
 				_lastDroppetItem.item.gameObject.transform.position = Vector3.Lerp(_lastDroppetItem.item.gameObject.transform.position, new Vector3(_lastDroppetItem.item.gameObject.transform.position.x, -8.0f, _lastDroppetItem.item.gameObject.transform.position.z), fracJourney);
 
 				if (_lastDroppetItem.item.gameObject.transform.position.y <= (positionY + 0.01f)) {
-					_lastDroppetItem.item.gameObject.transform.position = new  Vector3(_lastDroppetItem.item.gameObject.transform.position.x, 4.32f, _lastDroppetItem.item.gameObject.transform.position.z + 0.5f);
+					_lastDroppetItem.item.gameObject.transform.position = new  Vector3(_lastDroppetItem.item.gameObject.transform.position.x, ObjectName.Constant.exercisePanelY, _lastDroppetItem.item.gameObject.transform.position.z + 0.5f);
 
 					isEggAnimationStarted = false;
 

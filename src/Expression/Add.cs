@@ -1,3 +1,4 @@
+using ObjectName;
 namespace Expression {
 	public class Add : IOperator {
 		public Add() {
@@ -9,7 +10,7 @@ namespace Expression {
 		}
 
 		public int GetPriority() {
-			return 2;
+			return Constant.prorityLevelTwo;
 		}
 	}
 }

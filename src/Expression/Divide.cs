@@ -1,3 +1,4 @@
+using ObjectName;
 namespace Expression {
 	public class Divide : IOperator {
 		public Divide() {
@@ -14,7 +15,7 @@ namespace Expression {
 		}
 
 		public int GetPriority() {
-			return 3;
+			return Constant.prorityLevelThree;
 		}
 	}
 }

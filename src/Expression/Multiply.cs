@@ -1,3 +1,4 @@
+using ObjectName;
 namespace Expression {
 	public class Multiply : IOperator {
 		public Multiply() {
@@ -9,7 +10,7 @@ namespace Expression {
 		}
 
 		public int GetPriority() {
-			return 3;
+			return Constant.prorityLevelThree;
 		}
 	}
 }

@@ -3,15 +3,15 @@ using ObjectName;
 namespace Expression {
 	public class OperationNode : ExpressionNode {
 		
-		private static IOperator[] _operationArray = new IOperator[4]{new Add(), new Subtract(), new Multiply(),
+		private static IOperator[] _operationArray = new IOperator[]{new Add(), new Subtract(), new Multiply(),
 			new Divide()};
 		private IOperator _operation;
 		
 		public OperationNode() : base (1, Constant.ExerciseNodeType.operation) {
-			this.nodeValue = 0;
+			this.nodeValue = Constant.operationPlusValue;
 			this.type = Constant.ExerciseNodeType.operation;
 			this.isFree = true;
-			_operation = _operationArray[0];
+			_operation = _operationArray[Constant.operationPlusValue];
 			SetOperation (this.nodeValue);	
 		}
 		
@@ -19,7 +19,7 @@ namespace Expression {
 			this.nodeValue = valueSet;
 			this.type = Constant.ExerciseNodeType.operation;
 			this.isFree = true;
-			_operation = _operationArray[0];
+			_operation = _operationArray[Constant.operationPlusValue];
 			SetOperation (this.nodeValue);	
 		}
 
@@ -63,7 +63,7 @@ namespace Expression {
 		}
 
 		public bool SetOperation(float operation) {
-			if (operation >= 0 && operation <= 3) {
+			if (operation >= 0 && operation <= Constant.maxOperationCount) {
 				_operation = _operationArray[(int)operation];
 				return true;
 			}

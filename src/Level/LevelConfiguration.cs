@@ -1,5 +1,6 @@
 using UnityEngine;
 using Table;
+using ObjectName;
 
 namespace Level
 {
@@ -16,13 +17,13 @@ namespace Level
 		public Range operandRange11to99 = new Range (11, 99);
 
 
-		public LevelModel[] easyLevels = new LevelModel[54];
+		public LevelModel[] easyLevels = new LevelModel[Constant.numberOfEasyLevels];
 
-		public LevelModel[] normalLevels = new LevelModel[54];
+		public LevelModel[] normalLevels = new LevelModel[Constant.numberOfNormalLevels];
 
-		public LevelModel[] entertainmentlLevels = new LevelModel[27];
+		public LevelModel[] entertainmentlLevels = new LevelModel[Constant.numberOfEntertainmentLevels];
 
-		public LevelModel[] hardLevels = new LevelModel[27];
+		public LevelModel[] hardLevels = new LevelModel[Constant.numberOfHardLevels];
 
 		public LevelConfiguration ()
 		{

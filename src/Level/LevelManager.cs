@@ -1,6 +1,7 @@
 using Exercise;
 using GameControl;
 using Level;
+using ObjectName;
 using Table;
 using UnityEngine;
 using UnityEngine.UI;
@@ -49,7 +50,7 @@ namespace Level
 			switch (complexity)
 			{
 				case LevelComplexity.easy:
-					if (levelNumber < 54)
+					if (levelNumber < Constant.numberOfEasyLevels)
 					{
 						_levelConfigParam = levelConnfiguration.easyLevels[levelNumber];
 						result = true;
@@ -57,7 +58,7 @@ namespace Level
 					break;
 
 				case LevelComplexity.normal:
-					if (levelNumber < 54)
+					if (levelNumber < Constant.numberOfNormalLevels)
 					{
 						_levelConfigParam = levelConnfiguration.normalLevels[levelNumber];
 						result = true;
@@ -65,7 +66,7 @@ namespace Level
 					break;
 
 				case LevelComplexity.entertainment:
-					if (levelNumber < 27)
+					if (levelNumber < Constant.numberOfEntertainmentLevels)
 					{
 						_levelConfigParam = levelConnfiguration.entertainmentlLevels[levelNumber];
 						result = true;
@@ -73,7 +74,7 @@ namespace Level
 					break;
 
 				case LevelComplexity.hard:
-					if (levelNumber < 27)
+					if (levelNumber < Constant.numberOfHardLevels)
 					{
 						_levelConfigParam = levelConnfiguration.hardLevels[levelNumber];
 						result = true;
@@ -141,7 +142,7 @@ namespace Level
 
 			Range paramOperationRange = new Range();
 			int mask = 1;
-			for (int i = 0; i <= 3; i++)
+			for (int i = 0; i <= Constant.maxOperationCount; i++)
 			{
 				if ((operationRange & mask) != 0)
 				{
@@ -153,11 +154,11 @@ namespace Level
 			//две цифры также включают в себя одну
 			Range paramOperandRange = new Range(1, 9);  //1-9
 
-			int operandRangeType = 0;
+			int operandRangeType = Constant.operandRageBasicType;
 			if ((operandRange & 4) != 0)
-				operandRangeType=2;
+				operandRangeType=Constant.operandRageThirdType;
 			else if ((operandRange & 2) != 0)
-				operandRangeType = 1;
+				operandRangeType = Constant.operandRageSecondType;
 
 
 			
@@ -172,7 +173,7 @@ namespace Level
 
 			_levelConfigParam.selectOperandOrOperation = selectOperandOrOperation;
 			_levelConfigParam.numberOfUnknowns = numberOfUnknowns;
-			_levelConfigParam.minimumCountOfExercises = 30;
+			_levelConfigParam.minimumCountOfExercises = Constant.minimumNumberOfExercisesInSurvival;
 			_levelConfigParam.backgroundIndex = 0;
 			//===================================================
 

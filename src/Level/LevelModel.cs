@@ -1,5 +1,6 @@
 using UnityEngine;
 using Table;
+using ObjectName;
 
 namespace Level
 {
@@ -42,7 +43,7 @@ namespace Level
 			int paramOperandRangeType = 0,
 			bool paramSelectOperandOrOperation = false,
 			int paramNumberOfUnknowns = 0,
-			int paramMinimumCountOfExercises = 15,
+			int paramMinimumCountOfExercises = Constant.minimumCountOfExercises,
 			int paramBackgroundIndex = 0
 			)
 		{
@@ -68,10 +69,10 @@ namespace Level
 			operandRange = new Range(1, 9);
 			operationRange = new Range(0, 1);
 
-			operandRangeType = 0;
+			operandRangeType = Constant.operandRageBasicType;
 			selectOperandOrOperation = false;
 			
-			minimumCountOfExercises = 15;
+			minimumCountOfExercises = Constant.minimumCountOfExercises;
 			
 			backgroundIndex = 0;
 			numberOfUnknowns = 0;

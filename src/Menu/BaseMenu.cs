@@ -34,8 +34,8 @@ namespace Menu
         //verticalCount - number of buttons in one column
         protected void CalculatePositions(int horizontalCount, int verticalCount)
         {
-            left = (711 - (horizontalCount * mainButtonWidth + (horizontalCount - 1) * horizontalGap)) / 2f;
-            top = (400 - (verticalCount * mainButtonHeight + (verticalCount - 1) * verticalGap)) / 2f;
+            left = (ObjectName.Constant.nominalScreenWidth - (horizontalCount * mainButtonWidth + (horizontalCount - 1) * horizontalGap)) / 2f;
+            top = (ObjectName.Constant.nominalScreenHeight - (verticalCount * mainButtonHeight + (verticalCount - 1) * verticalGap)) / 2f;
 
             boxWidth = (horizontalCount * mainButtonWidth + (horizontalCount - 1) * horizontalGap) + boxGap * 2;
             boxHeight = (verticalCount * mainButtonHeight + (verticalCount - 1) * verticalGap) + boxGap * 3;
@@ -43,7 +43,7 @@ namespace Menu
 
         protected void DrawToolBar()
         {
-            float x = 711 - mainButtonWidth * 0.25f;
+            float x = ObjectName.Constant.nominalScreenWidth - mainButtonWidth * 0.25f;
             float y = 0;
 
             if (GUI.Button(new Rect(x, y, mainButtonWidth * 0.25f, mainButtonHeight * 0.8f), string.Empty))

@@ -185,28 +185,28 @@ namespace Menu
             {
                 case Level.LevelComplexity.easy:
                     levelsBackGround.GetComponent<Image>().overrideSprite = Resources.Load<Sprite>(ObjectName.ResourceName.easyBackground);
-                    _numberOfLevels = 54;
+                    _numberOfLevels = Constant.numberOfEasyLevels;
                     levels = levelConfiguration.easyLevels;
                     numberOfStarsInLevels = profileManager.playerProfile.numberOfStarsInEasyLevels;
                     break;
 
                 case Level.LevelComplexity.entertainment:
                     levelsBackGround.GetComponent<Image>().overrideSprite = Resources.Load<Sprite>(ObjectName.ResourceName.entertainmentBackground);
-                    _numberOfLevels = 27;
+                    _numberOfLevels = Constant.numberOfEntertainmentLevels;
                     levels = levelConfiguration.entertainmentlLevels;
                     numberOfStarsInLevels = profileManager.playerProfile.numberOfStarsInEntertainmentLevels;
                     break;
 
                 case Level.LevelComplexity.hard:
                     levelsBackGround.GetComponent<Image>().overrideSprite = Resources.Load<Sprite>(ObjectName.ResourceName.hardBackground);
-                    _numberOfLevels = 27;
+                    _numberOfLevels = Constant.numberOfHardLevels;
                     levels = levelConfiguration.hardLevels;
                     numberOfStarsInLevels = profileManager.playerProfile.numberOfStarsInHardLevels;
                     break;
 
                 case Level.LevelComplexity.normal:
                     levelsBackGround.GetComponent<Image>().overrideSprite = Resources.Load<Sprite>(ObjectName.ResourceName.normalBackground);
-                    _numberOfLevels = 54;
+                    _numberOfLevels = Constant.numberOfNormalLevels;
                     levels = levelConfiguration.normalLevels;
                     numberOfStarsInLevels = profileManager.playerProfile.numberOfStarsInNormalLevels;
                     break;
@@ -221,7 +221,7 @@ namespace Menu
 
         private void DestroyAllButtons()
         {
-            for (int i = 0; i < 54; ++i)
+            for (int i = 0; i < Constant.maxNumberOfLevels; ++i)
             {
                 string name = "Button" + i;
                 GameObject button = GameObject.Find(name);

@@ -1,7 +1,7 @@
 /*
  * Shared constants for the game: method-name strings, scene object names, layout numbers for the
  * exercise panel and the table, operator codes, level counts, generation result codes and node
- * kinds. TableView hard-codes several of the same layout values, so both must change together.
+ * kinds.
  */
 namespace ObjectName
 {
@@ -103,8 +103,7 @@ namespace ObjectName
         public const float tableX = exercisePanelX;
         public const float tableY = 1.67f;
         /// <summary>
-        /// Diagonal distance each quadrant is pushed out before the fly-in, matching the 9.0 in
-        /// TableView.ShiftItems.
+        /// Diagonal distance TableView.ShiftItems pushes each quadrant out before the fly-in.
         /// </summary>
         public const float tableItemOffsetY = 9.0f;
         public const float tableItemOffsetX = 9.0f;

@@ -1,6 +1,7 @@
 using System.Xml.Serialization;
 using System.IO;
 using UnityEngine;
+using ObjectName;
 
 namespace Profile
 {
@@ -33,10 +34,10 @@ namespace Profile
         public Profile()
         {
             // initialize the all number of stars with zero
-            numberOfStarsInEasyLevels = new int[54];
-            numberOfStarsInNormalLevels = new int[54];
-            numberOfStarsInEntertainmentLevels = new int[27];
-            numberOfStarsInHardLevels = new int[27];
+            numberOfStarsInEasyLevels = new int[Constant.numberOfEasyLevels];
+            numberOfStarsInNormalLevels = new int[Constant.numberOfNormalLevels];
+            numberOfStarsInEntertainmentLevels = new int[Constant.numberOfEntertainmentLevels];
+            numberOfStarsInHardLevels = new int[Constant.numberOfHardLevels];
         }
         
         public void Save(string path)

@@ -116,10 +116,10 @@ namespace Table
             int rangeType = _model.OperandRangeType;
             _tableNodes.Matrix.RemoveAll(PredicateAll);
             //Table Generate----------------------------------------------------
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < numberOfRowsTable; i++)
             {
                 List<ExpressionNode> list = new List<ExpressionNode>();
-                for (int j = 0; j < 10; j++)
+                for (int j = 0; j < numberOfColumnsTable; j++)
                 {
                     OperandNode operandNode = new OperandNode();
                     operandNode.Range = _model.OperandRange;
@@ -133,7 +133,7 @@ namespace Table
             int indexArrayCount = 40;
             _randomIndexArray = new RandomArray(new Table.Range(0, indexArrayCount - 1), indexArrayCount);
             _randomIndexArray.Generate();
-            if (rangeType != 0)
+            if (rangeType != operandRageBasicType)
             {
                 FillOperands();
             }
@@ -154,29 +154,29 @@ namespace Table
 
             //Change Operands values accordinflly to RangeType and percentage-------
             int rowIndex, columnIndex;
-            if (rangeType == 1)
+            if (rangeType == operandRageSecondType)
             {
                 for (int k = operandCount / 2; k < operandCount; k++)
                 {
-                    rowIndex = _randomIndexArray.randomArray[k] / 10;
-                    columnIndex = _randomIndexArray.randomArray[k] % 10;
+                    rowIndex = _randomIndexArray.randomArray[k] / numberOfColumnsTable;
+                    columnIndex = _randomIndexArray.randomArray[k] % numberOfColumnsTable;
                     _tableNodes.Matrix[rowIndex][columnIndex].RangeTpye = RangeType.rangeType1020;
                     _tableNodes.Matrix[rowIndex][columnIndex].Generate();
                 }
             }
-            if (rangeType == 2)
+            if (rangeType == operandRageThirdType)
             {
                 for (int k = operandCount / 3; k < 2 * operandCount / 3; k++)
                 {
-                    rowIndex = _randomIndexArray.randomArray[k] / 10;
-                    columnIndex = _randomIndexArray.randomArray[k] % 10;
+                    rowIndex = _randomIndexArray.randomArray[k] / numberOfColumnsTable;
+                    columnIndex = _randomIndexArray.randomArray[k] % numberOfColumnsTable;
                     _tableNodes.Matrix[rowIndex][columnIndex].RangeTpye = RangeType.rangeType1020;
                     _tableNodes.Matrix[rowIndex][columnIndex].Generate();
                 }
                 for (int k = 2 * operandCount / 3; k < operandCount; k++)
                 {
-                    rowIndex = _randomIndexArray.randomArray[k] / 10;
-                    columnIndex = _randomIndexArray.randomArray[k] % 10;
+                    rowIndex = _randomIndexArray.randomArray[k] / numberOfColumnsTable;
+                    columnIndex = _randomIndexArray.randomArray[k] % numberOfColumnsTable;
                     _tableNodes.Matrix[rowIndex][columnIndex].RangeTpye = RangeType.rangeType10to99;
                     _tableNodes.Matrix[rowIndex][columnIndex].Generate();
                 }
@@ -193,8 +193,8 @@ namespace Table
                 int rowIndex, columnIndex;
                 for (int k = operandCount; k < tableCellsCount; k++)
                 {
-                    rowIndex = _randomIndexArray.randomArray[k] / 10;
-                    columnIndex = _randomIndexArray.randomArray[k] % 10;
+                    rowIndex = _randomIndexArray.randomArray[k] / numberOfColumnsTable;
+                    columnIndex = _randomIndexArray.randomArray[k] % numberOfColumnsTable;
                     OperationNode operationNode = new OperationNode();
                     operationNode.Range = _model.OperationRange;
                     operationNode.Generate();
@@ -209,9 +209,9 @@ namespace Table
             if (levelComplexity == LevelComplexity.survival)
             {
                 _model.RegeneratedIndexList.Clear();
-                for (int row = 0; row < 4; row++)
+                for (int row = 0; row < numberOfRowsTable; row++)
                 {
-                    for (int column = 0; column < 10; column++)
+                    for (int column = 0; column < numberOfColumnsTable; column++)
                     {
                         if (!_tableNodes.Matrix[row][column].IsFree)
                         {
@@ -227,9 +227,9 @@ namespace Table
         {
             int regeneratedCount = 0;
             _model.RegeneratedIndexList.Clear();
-            for (int row = 0; row < 4 && regeneratedCount < generateCount; row++)
+            for (int row = 0; row < numberOfRowsTable && regeneratedCount < generateCount; row++)
             {
-                for (int column = 0; column < 10; column++)
+                for (int column = 0; column < numberOfColumnsTable; column++)
                 {
                     if (!_tableNodes.Matrix[row][column].IsFree)
                     {
@@ -315,8 +315,8 @@ namespace Table
                 int rowIndex, columnIndex;
                 for (int k = 0; k < totalTableNodesCount; k++)
                 {
-                    rowIndex = divideOperationIndex.randomArray[k] / 10;
-                    columnIndex = divideOperationIndex.randomArray[k] % 10;
+                    rowIndex = divideOperationIndex.randomArray[k] / numberOfColumnsTable;
+                    columnIndex = divideOperationIndex.randomArray[k] % numberOfColumnsTable;
                     if (_tableNodes.Matrix[rowIndex][columnIndex].IsFree)
                     {
                         if (_tableNodes.Matrix[rowIndex][columnIndex].Type == ExerciseNodeType.operand)
@@ -357,9 +357,9 @@ namespace Table
             int rowIndex, columnIndex;
             if (ExerciseNodeType.operand == type)
             {
-                for (int row = 0; row < 4; row++)
+                for (int row = 0; row < numberOfRowsTable; row++)
                 {
-                    for (int column = 0; column < 10; column++)
+                    for (int column = 0; column < numberOfColumnsTable; column++)
                     {
                         if (_tableNodes.Matrix[row][column].IsFree)
                         {
@@ -377,8 +377,8 @@ namespace Table
             }
             for (int k = 0; k < totalTableNodesCount; k++)
             {
-                rowIndex = divideOperationIndex.randomArray[k] / 10;
-                columnIndex = divideOperationIndex.randomArray[k] % 10;
+                rowIndex = divideOperationIndex.randomArray[k] / numberOfColumnsTable;
+                columnIndex = divideOperationIndex.randomArray[k] % numberOfColumnsTable;
                 if (_tableNodes.Matrix[rowIndex][columnIndex].IsFree)
                 {
                     if (_tableNodes.Matrix[rowIndex][columnIndex].Type == ExerciseNodeType.operation)
@@ -412,13 +412,13 @@ namespace Table
             int rowIndex_1, columnIndex_1;
             int rowIndex_2 = 0, columnIndex_2 = 0;
             bool success = false;
-            rowIndex_1 = divideOperationIndex.randomArray[pairIndex] / 10;
-            columnIndex_1 = divideOperationIndex.randomArray[pairIndex] % 10;
+            rowIndex_1 = divideOperationIndex.randomArray[pairIndex] / numberOfColumnsTable;
+            columnIndex_1 = divideOperationIndex.randomArray[pairIndex] % numberOfColumnsTable;
             float operandValue_1 = _tableNodes.Matrix[rowIndex_1][columnIndex_1].Value;
             for (int k = pairIndex + 1; k < totalTableNodesCount; k++)
             {
-                rowIndex_2 = divideOperationIndex.randomArray[k] / 10;
-                columnIndex_2 = divideOperationIndex.randomArray[k] % 10;
+                rowIndex_2 = divideOperationIndex.randomArray[k] / numberOfColumnsTable;
+                columnIndex_2 = divideOperationIndex.randomArray[k] % numberOfColumnsTable;
                 if (_tableNodes.Matrix[rowIndex_2][columnIndex_2].IsFree)
                 {
                     if (_tableNodes.Matrix[rowIndex_2][columnIndex_2].Type == ExerciseNodeType.operand)
@@ -456,13 +456,13 @@ namespace Table
 
         public void ChangeTableNode(int index)
         {
-            int rowIndex = index / 10;
-            int columnIndex = index % 10;
+            int rowIndex = index / numberOfColumnsTable;
+            int columnIndex = index % numberOfColumnsTable;
             {
                 if (_tableNodes.Matrix[rowIndex][columnIndex].Type == ExerciseNodeType.operation)
                 {
-                    _tableNodes.Matrix[rowIndex][columnIndex].Value = 0;
-                    ((OperationNode)_tableNodes.Matrix[rowIndex][columnIndex]).SetOperation(0);
+                    _tableNodes.Matrix[rowIndex][columnIndex].Value = operationPlusValue;
+                    ((OperationNode)_tableNodes.Matrix[rowIndex][columnIndex]).SetOperation(operationPlusValue);
                     UpdateModel();
                 }
             }
@@ -470,10 +470,10 @@ namespace Table
         public bool UpdateModel()
         {
             _freeNodesState.Init();
-            for (int row = 0; row < 4; row++)
+            for (int row = 0; row < numberOfRowsTable; row++)
             {
                 _model.TableNodes.Matrix[row].RemoveAll(PredicateAll);
-                for (int column = 0; column < 10; column++)
+                for (int column = 0; column < numberOfColumnsTable; column++)
                 {
                     _model.TableNodes.Matrix[row].Add(new ExerciseNode(_tableNodes.Matrix[row][column].GetString(), _tableNodes.Matrix[row][column].Type, true, _tableNodes.Matrix[row][column].IsFree, true, false));
                     if (_tableNodes.Matrix[row][column].IsFree)
@@ -517,9 +517,9 @@ namespace Table
         public void LoadModelTable()
         {
             _tableNodesCount = 0;
-            for (int row = 0; row < 4; row++)
+            for (int row = 0; row < numberOfRowsTable; row++)
             {
-                for (int column = 0; column < 10; column++)
+                for (int column = 0; column < numberOfColumnsTable; column++)
                 {
                     _tableNodes.Matrix[row][column].IsFree = _model.TableNodes.Matrix[row][column].IsPresent;
                     if (_tableNodes.Matrix[row][column].IsFree)
@@ -532,9 +532,9 @@ namespace Table
         private bool FreeNodesModification(ExerciseNodeType freeNodeType, ExerciseNodeType changeNodeType, int count)
         {
             List<Index> indexList = new List<Index>();
-            for (int row = 0; row < 4; row++)
+            for (int row = 0; row < numberOfRowsTable; row++)
             {
-                for (int column = 0; column < 10; column++)
+                for (int column = 0; column < numberOfColumnsTable; column++)
                 {
                     Index index = new Index(row, column);
                     if (_tableNodes.Matrix[row][column].IsFree &&
@@ -563,9 +563,9 @@ namespace Table
         }
         private void RegenerateFreeNodes()
         {
-            for (int row = 0; row < 4; row++)
+            for (int row = 0; row < numberOfRowsTable; row++)
             {
-                for (int column = 0; column < 10; column++)
+                for (int column = 0; column < numberOfColumnsTable; column++)
                 {
                     if (_tableNodes.Matrix[row][column].IsFree)
                     {
@@ -579,9 +579,9 @@ namespace Table
         {
             List<int> values = new List<int>();
             List<ExerciseNodeType> types = new List<ExerciseNodeType>();
-            for (int row = 0; row < 4; row++)
+            for (int row = 0; row < numberOfRowsTable; row++)
             {
-                for (int column = 0; column < 10; column++)
+                for (int column = 0; column < numberOfColumnsTable; column++)
                 {
                     if (_tableNodes.Matrix[row][column].IsFree)
                     {
@@ -620,8 +620,8 @@ namespace Table
             if (nodeType == ExerciseNodeType.operation)
             {
                 _tableNodes.Matrix[index.RowIndex][index.ColumnIndex] = new OperationNode();
-                _tableNodes.Matrix[index.RowIndex][index.ColumnIndex].Value = 0;
-                ((OperationNode)_tableNodes.Matrix[index.RowIndex][index.ColumnIndex]).SetOperation(0);
+                _tableNodes.Matrix[index.RowIndex][index.ColumnIndex].Value = operationPlusValue;
+                ((OperationNode)_tableNodes.Matrix[index.RowIndex][index.ColumnIndex]).SetOperation(operationPlusValue);
             }
             else
             {

@@ -158,15 +158,15 @@ namespace Table
             int counter = 0;
             // Rows 0 to 3 and columns 0 to 9 give 40 pieces, matching Constant.numberOfRowsTable
             // and numberOfColumnsTable.
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < Constant.numberOfRowsTable; i++)
             {
-                for (int j = 0; j < 10; j++)
+                for (int j = 0; j < Constant.numberOfColumnsTable; j++)
                 {
                     // Cell origin is x = -10.82 + j*(width + 0.25) and y = 1.67 - i*(height +
                     // 0.25); with a scale of 1, row 1 column 2 lands at (-8.32, 0.42).
                     GameObject tableItem = Instantiate(TableObject,
-                        new Vector3(-10.82f + j * (TableObject.transform.lossyScale.x + 0.25f),
-                                     1.67f - i * (TableObject.transform.lossyScale.y + 0.25f), 0f), Quaternion.identity) as GameObject;
+                        new Vector3(Constant.tableX + j * (TableObject.transform.lossyScale.x + Constant.horizontalGap),
+                                     Constant.tableY - i * (TableObject.transform.lossyScale.y + Constant.verticalGap), 0f), Quaternion.identity) as GameObject;
                     // Absent cells are still created and listed, only hidden, so the i*10+j
                     // indexing stays valid.
                     if (!table.Matrix[i][j].IsPresent)
@@ -414,20 +414,20 @@ namespace Table
                     switch (direction)
                     {
                         case OffsetDirection.upLeft:
-                            _tableList[(i * 10) + j].item.transform.position = new Vector3(_tableList[(i * 10) + j].item.transform.position.x - 9.0f, _tableList[(i * 10) + j].item.transform.position.y + 9.0f,
-                                                                                _tableList[(i * 10) + j].item.transform.position.z);
+                            _tableList[(i * Constant.numberOfColumnsTable) + j].item.transform.position = new Vector3(_tableList[(i * Constant.numberOfColumnsTable) + j].item.transform.position.x - Constant.tableItemOffsetX, _tableList[(i * Constant.numberOfColumnsTable) + j].item.transform.position.y + Constant.tableItemOffsetY,
+                                                                                _tableList[(i * Constant.numberOfColumnsTable) + j].item.transform.position.z);
                             break;
                         case OffsetDirection.upRight:
-                            _tableList[(i * 10) + j].item.transform.position = new Vector3(_tableList[(i * 10) + j].item.transform.position.x + 9.0f, _tableList[(i * 10) + j].item.transform.position.y + 9.0f,
-                                                                                _tableList[(i * 10) + j].item.transform.position.z);
+                            _tableList[(i * Constant.numberOfColumnsTable) + j].item.transform.position = new Vector3(_tableList[(i * Constant.numberOfColumnsTable) + j].item.transform.position.x + Constant.tableItemOffsetX, _tableList[(i * Constant.numberOfColumnsTable) + j].item.transform.position.y + Constant.tableItemOffsetY,
+                                                                                _tableList[(i * Constant.numberOfColumnsTable) + j].item.transform.position.z);
                             break;
                         case OffsetDirection.downLeft:
-                            _tableList[(i * 10) + j].item.transform.position = new Vector3(_tableList[(i * 10) + j].item.transform.position.x - 9.0f, _tableList[(i * 10) + j].item.transform.position.y - 9.0f,
-                                                                                _tableList[(i * 10) + j].item.transform.position.z);
+                            _tableList[(i * Constant.numberOfColumnsTable) + j].item.transform.position = new Vector3(_tableList[(i * Constant.numberOfColumnsTable) + j].item.transform.position.x - Constant.tableItemOffsetX, _tableList[(i * Constant.numberOfColumnsTable) + j].item.transform.position.y - Constant.tableItemOffsetY,
+                                                                                _tableList[(i * Constant.numberOfColumnsTable) + j].item.transform.position.z);
                             break;
                         case OffsetDirection.downRight:
-                            _tableList[(i * 10) + j].item.transform.position = new Vector3(_tableList[(i * 10) + j].item.transform.position.x + 9.0f, _tableList[(i * 10) + j].item.transform.position.y - 9.0f,
-                                                                                _tableList[(i * 10) + j].item.transform.position.z);
+                            _tableList[(i * Constant.numberOfColumnsTable) + j].item.transform.position = new Vector3(_tableList[(i * Constant.numberOfColumnsTable) + j].item.transform.position.x + Constant.tableItemOffsetX, _tableList[(i * Constant.numberOfColumnsTable) + j].item.transform.position.y - Constant.tableItemOffsetY,
+                                                                                _tableList[(i * Constant.numberOfColumnsTable) + j].item.transform.position.z);
                             break;
                         default:
                             break;
@@ -473,7 +473,7 @@ namespace Table
             {
                 // Row and column from the model map to the row-major index, so row 2 column 3 is
                 // piece 23.
-                _objectToRotate.Add(_tableList[(_model.RegeneratedIndexList[i].RowIndex * 10) +
+                _objectToRotate.Add(_tableList[(_model.RegeneratedIndexList[i].RowIndex * Constant.numberOfColumnsTable) +
                       _model.RegeneratedIndexList[i].ColumnIndex].item);
             }
         }
