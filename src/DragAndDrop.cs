@@ -27,7 +27,7 @@ public class DragAndDrop : MonoBehaviour
 
     private Exercise.ExerciseView _exerciseViewInstance;
     private Table.TableView _tableViewInstance;
-    private GameObject gameController;
+    private GameObject gameView;
 
     private Vector3 _currentItemStartPoint;
 	private Vector3 _screenPoint;
@@ -65,7 +65,7 @@ public class DragAndDrop : MonoBehaviour
     {
         _mousePosition.x = _mousePosition.y = 0;
 
-        gameController = GameObject.Find(ObjectName.ObjectName.gameView);
+        gameView = GameObject.Find(ObjectName.ObjectName.gameView);
 
         GameObject exerciseView = GameObject.Find("ExerciseView");
         if (null != exerciseView)
@@ -273,7 +273,7 @@ public class DragAndDrop : MonoBehaviour
 
             _exerciseViewInstance.SendMessage("OnInstantiateExerciseItems");
 
-            gameController.SendMessage("OnAnswerApplied", false);
+            gameView.SendMessage("OnAnswerApplied", false);
 
         }
         
@@ -323,7 +323,7 @@ public class DragAndDrop : MonoBehaviour
                 if (GameController.GetInstance().levelManager.GetCurrentLevelComplexity() == Level.LevelComplexity.entertainment)
                 {
                     CheckExerciseValidity();
-                    gameController.SendMessage("OnAnswerApplied", Globals.GetInstance().DroppedItems.Count < _maxExerciseCount);
+                    gameView.SendMessage("OnAnswerApplied", Globals.GetInstance().DroppedItems.Count < _maxExerciseCount);
                 }
             }
         }
@@ -359,11 +359,11 @@ public class DragAndDrop : MonoBehaviour
 
                 if (tempSimpleObject.itemNode.Type == Constant.ExerciseNodeType.operand)
                 {
-                    gameController.SendMessage("OnDroppedOnTheEgg");
+                    gameView.SendMessage("OnDroppedOnTheEgg");
                 }
                 else if (tempSimpleObject.itemNode.Type == Constant.ExerciseNodeType.operation)
                 {
-                    gameController.SendMessage("OnDroppedOnTheLeaf");
+                    gameView.SendMessage("OnDroppedOnTheLeaf");
                 }
 
                 if (GameController.GetInstance().levelManager.GetCurrentLevelComplexity() == Level.LevelComplexity.entertainment)
@@ -376,7 +376,7 @@ public class DragAndDrop : MonoBehaviour
                     item.transform.position = _exerciseViewInstance.ExerciseInitialPositions[int.Parse(subName)];
 
                     CheckExerciseValidity();
-                    gameController.SendMessage("OnAnswerApplied", Globals.GetInstance().DroppedItems.Count < _maxExerciseCount);
+                    gameView.SendMessage("OnAnswerApplied", Globals.GetInstance().DroppedItems.Count < _maxExerciseCount);
                 }
             }
         }
@@ -633,7 +633,7 @@ public class DragAndDrop : MonoBehaviour
 
 
         if (IsItemDragable(this.gameObject))
-            gameController.SendMessage("OnDragAnElement");
+            gameView.SendMessage("OnDragAnElement");
 
         LayoutExercisePanelByZ();
         Globals.GetInstance().MouseDrag = false;

@@ -1346,12 +1346,12 @@ namespace Exercise
         #endregion
 
         #region Public Properties
-        public String ExerciseString
+        public string ExerciseString
         {
             get { return _exerciseString; }
             set { _exerciseString = value; }
         }
-        public String AnswerString
+        public string AnswerString
         {
             get { return _answerString; }
             set { _answerString = value; }

@@ -1,14 +1,12 @@
 /*
- * Contract for a binary operator: Perform combines two Single operands, and GetPriority returns
+ * Contract for a binary operator: Perform combines two float operands, and GetPriority returns
  * its precedence rank.
  */
-using System;
-
 namespace Expression
 {
     public interface IOperator
     {
-        Single Perform(Single operandLeft, Single operandRight);
+        float Perform(float operandLeft, float operandRight);
 
         /// <summary>
         /// Give priority to opertaor
