@@ -114,7 +114,7 @@ namespace GameControl {
 		}
 		
 		public void OnTimer() {
-			#if UNIYT_EDITOR
+			#if UNITY_EDITOR
 			Debug.Log ("OnTimer");
 			#endif
 			for (int i=0; i < _controllers.Length; i++) {
