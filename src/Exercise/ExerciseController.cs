@@ -106,8 +106,6 @@ namespace Exercise
             
             if (isRight)
             {
-                checkOnly = false;
-
 				gameView.SendMessage("OnRightAnswer");
             }
             else

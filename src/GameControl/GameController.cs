@@ -106,7 +106,7 @@ namespace GameControl {
 			#if UNITY_EDITOR
 			Debug.Log ("OnPlay");
 			#endif
-			GetInstance ().State = GameStates.started;
+			State = GameStates.started;
 			for (int i=0; i < _controllers.Length; i++) {
 				_controllers [i].OnPlay ();
 			}
@@ -201,7 +201,7 @@ namespace GameControl {
 			#if UNITY_EDITOR
 			Debug.Log ("GameController Exercise is drawn");
 			#endif
-			if (GetInstance ().levelManager.GetCurrentLevelComplexity () == Level.LevelComplexity.entertainment) {
+			if (levelManager.GetCurrentLevelComplexity () == Level.LevelComplexity.entertainment) {
 				ExerciseAnimationFinished ();
 			}
 			
